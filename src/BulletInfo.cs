@@ -1,0 +1,4 @@
+public class BulletInfo
+{
+    public int[] currentBulletNums = new int[7];
+}

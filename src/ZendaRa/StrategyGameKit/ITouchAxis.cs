@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace ZendaRa.StrategyGameKit
+{
+    public interface ITouchAxis
+    {
+        float Value { get; }
+    }
+}
