@@ -2,6 +2,10 @@ using UnityEngine;
 
 public class CameraMove : MonoBehaviour {
 
+    public static CameraMove Instance;
+    public Camera MainCamera;
+    // Distance from the camera to the play plane at z = 0, as ScreenToWorldPoint takes it.
+    public float CameraDistance { get { return -transform.position.z; } }
     tk2dCamera cam;
     public Transform target;
     public Vector3 offset;
@@ -12,6 +16,8 @@ public class CameraMove : MonoBehaviour {
 
     void Awake () { 
         cam = GetComponent<tk2dCamera>();
+        MainCamera = GetComponent<Camera>();
+        Instance = this;
     }
 	
 	/// <summary>

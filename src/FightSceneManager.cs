@@ -86,6 +86,19 @@ public class FightSceneManager : MonoBehaviour
             
             FightSceneView.Instance.KillDisplay();
         }
+        // A chapter is won when every wave trigger has spawned (each then destroys itself) and no
+        // enemy lives; the win unlocks the next stage.
+        else if (FindObjectsOfType<GenerateEnemy>().Length == 0 && !Array.Exists(FindObjectsOfType<Character>(), c => c.ai != null && c.Blood > 0 && c != (Character)sender))
+        {
+            List<StageData> stages = GameData.Instance.stageDataList;
+            int next = stages.FindIndex(s => s.Id == sceneId) + 1;
+            Profile profile = GameData.Instance.profileList[0];
+            if (next < stages.Count && profile.MainMissionProgress.CompareTo(stages[next].Id) < 0)
+            {
+                profile.MainMissionProgress = stages[next].Id;
+            }
+            Singleton<XJEventManager>.Instance.PostNotification("GameWin", this, null);
+        }
     }
 
     public int GetRandForEndless()

@@ -3,6 +3,14 @@ using UnityEngine;
 using UnityEngine.UI;
 using ZendaRa;
 
+public class QuitGameContext : BaseContext
+{
+    public QuitGameContext() :
+        base(new UIType("View/HomeScene/QuitGameView"))
+    {
+    }
+}
+
 public class QuitGameView : MyView
 {
     public static QuitGameView Instance;

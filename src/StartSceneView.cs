@@ -24,7 +24,7 @@ public class StartSceneView : MonoBehaviour
 
     private void LoadEventSuccess(LoadEvenetType obj)
     {
-        if (obj == LoadEvenetType.OK)
+        if (obj == LoadEvenetType.SUCCESS)
         {
             LanguageType languageType = LTLocalization.LanguageType;
             startSceneViewBtn.onClick.AddListener(LoadScreenToHomeScene);

@@ -21,7 +21,7 @@ namespace ZendaRa
 
         private void LoadEventSuccess(LoadEvenetType obj)
         {
-            if (obj == LoadEvenetType.OK)
+            if (obj == LoadEvenetType.SUCCESS)
             {
                 Init();
             }

@@ -8,5 +8,6 @@ namespace ZendaRa.StrategyGameKit {
 		thinging,
 		moving,
 		attacking,
+		stop,
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace ZendaRa.StrategyGameKit
 {
@@ -18,6 +19,9 @@ namespace ZendaRa.StrategyGameKit
         public Dictionary<string, BuffData> buffDataDictionary;
         public void Init()
         {
+            projectileDataDictionary = projectileDataList.ToDictionary(pd => pd.id, pd => pd);
+            damageBoxDataDictionary = damageBoxDataList.ToDictionary(dd => dd.id, dd => dd);
+            buffDataDictionary = buffDataList.ToDictionary(bd => bd.id, bd => bd);
         }
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ZendaRa.StrategyGameKit;
 using Spine.Unity;
-using Debugx;
 
 
 namespace ZendaRa.StrategyGameKit

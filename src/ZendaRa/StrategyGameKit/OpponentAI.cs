@@ -38,7 +38,7 @@ namespace ZendaRa.StrategyGameKit
             decideTime = UnityEngine.Random.Range(minDecideTime, maxDecideTime);
             stayTime = UnityEngine.Random.Range(minStayTime, maxStayTime);
 
-            int monsterid = character.CharacterId;
+            string monsterid = character.CharacterId;
 
             character.MaxBlood = GameData.Instance.monsterDataDictionary[(monsterid)].Health;
             character.Blood = character.MaxBlood;

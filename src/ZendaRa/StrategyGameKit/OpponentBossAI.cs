@@ -12,7 +12,7 @@ namespace ZendaRa.StrategyGameKit
             this.character = character;
             input = GetComponent<OpponentInput>();
 
-            int monsterid = character.CharacterId;
+            string monsterid = character.CharacterId;
 
             character.MaxBlood = GameData.Instance.monsterDataDictionary[(monsterid)].Health;
             character.Blood = character.MaxBlood;

@@ -3,7 +3,6 @@ using Spine.Unity;
 using Spine;
 using UnityEngine.UI;
 using ZendaRa.StrategyGameKit;
-using Debugx;
 
 namespace ZendaRa.StrategyGameKit
 {

@@ -1,0 +1,7 @@
+/// <summary>
+/// The currency a drop pays in.
+/// </summary>
+public enum GameCashType
+{
+    Gold,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Chapter is 0, the mode of a new game data asset.
+/// </summary>
+public enum GameMode
+{
+    Chapter,
+    Endless,
+}

@@ -1,0 +1,9 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// An opponent's gun of AttackId 10001, the pistol; it fires through the matching GunManager on "gebo".
+    /// </summary>
+    public class AIPistolGunAttacks : AIGunAttacks
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// An opponent's gun of AttackId 10005, the shotgun; it fires through the matching GunManager on "gebo".
+    /// </summary>
+    public class AIShotGunAttacks : AIGunAttacks
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// An opponent's gun of AttackId 10006, the submachine gun; it fires through the matching GunManager on "gebo".
+    /// </summary>
+    public class AISubMachineGunAttacks : AIGunAttacks
+    {
+    }
+}

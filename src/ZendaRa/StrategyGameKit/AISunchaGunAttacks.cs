@@ -1,0 +1,9 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// An opponent's gun of AttackId 10002, the two pistols; it fires through the matching GunManager on "gebo".
+    /// </summary>
+    public class AISunchaGunAttacks : AIGunAttacks
+    {
+    }
+}
