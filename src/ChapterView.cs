@@ -51,7 +51,6 @@ public class ChapterView : MyView
             }
             chapterList[i].Find("Text").GetComponent<Text>().text = "Chapter" + (1 + i);
             CheckLockBanner(chapterList[i], i);
-            CheckVedioBanner(chapterList[i], i);
             int tempI = i;
             go.GetComponent<Button>().onClick.AddListener(() =>
             {

@@ -34,7 +34,7 @@ namespace ZendaRa
         void Awake()
         {
             Instance = this;
-            startStamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - Time.unscaledTime;
+            startStamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - (double)Time.unscaledTime;
         }
 
         /// <summary>

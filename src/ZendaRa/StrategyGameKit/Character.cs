@@ -696,6 +696,9 @@ namespace ZendaRa.StrategyGameKit
                 ApplySideCollisions();
             }
 
+            if (pushDistance > 0)
+                DoPush();
+
             
 
             if (activeMovement != null)

@@ -45,7 +45,7 @@ namespace ZendaRa.StrategyGameKit
             AttackData attData = character.Attacks.AttackData;
             GameObject projectileObject = ResourceManager.Instance.GetObjectFromPool("Prefab/Bullet/" + attData.BulletName, true, 20, typeof(Bullet));
             projectileObject.transform.position = gunPointTransform.position;
-			float dir = character.rootPos.localPosition.x;
+			float dir = character.rootPos.localScale.x;
 			projectileObject.transform.rotation = dir > 0 ? gunPointTransform.rotation : Quaternion.Inverse(gunPointTransform.rotation);
 			float rotateAngle = (i - attData.BulletNumPerTime / 2) * dir * attData.BulletAngle
 				+ Random.Range(-attData.BulletAngle * 0.2f, attData.BulletAngle * 0.2f);
