@@ -37,11 +37,11 @@ public class WindowBroken : MonoBehaviour
             GameObject go = Singleton<ParticleManager>.Instance.PlayEffect("Glass2/Glass2", particlePos.transform.position, transform, 1, false);
             if (CustomData.Instance.dataUnion.mainCharacter.isSlowTime)
             {
-                AudioManager.Instance.PlayTone("BrokenWindow");
+                AudioManager.Instance.PlayTone("BrokenWindowSlow");
             }
             else 
             {
-                AudioManager.Instance.PlayTone("BrokenWindowSlow");
+                AudioManager.Instance.PlayTone("BrokenWindow");
             }
             brokenObj.SetActive(true);
             normalObj.GetComponent<SpriteRenderer>().enabled = false;

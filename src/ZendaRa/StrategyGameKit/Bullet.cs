@@ -5,7 +5,7 @@ namespace ZendaRa.StrategyGameKit
 {
     /// <summary>
     /// A pooled shot (the knife's hit box too), fired by a GunManager. The first hurt box of a
-    /// character of another side that it touches takes the hit, with the shooter as
+    /// living character of another side that it touches takes the hit, with the shooter as
     /// AttackCharacter, and the bullet goes back to its pool; so it does after lifeTime seconds.
     /// </summary>
     public class Bullet : PoolObject
@@ -43,7 +43,8 @@ namespace ZendaRa.StrategyGameKit
         {
             CharacterHurtBox hurtBox = collision.GetComponent<CharacterHurtBox>();
             if (character == null || hurtBox == null || hurtBox.Character == null
-                || hurtBox.Character == character || hurtBox.Character.CharacterType == character.CharacterType)
+                || hurtBox.Character == character || hurtBox.Character.CharacterType == character.CharacterType
+                || hurtBox.Character.Blood <= 0)
             {
                 return;
             }
