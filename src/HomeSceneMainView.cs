@@ -159,6 +159,11 @@ public class HomeSceneMainView : MyView
             // Seconds left until the gift returns, e.g. delay 600 with 130 elapsed gives 470,
             // shown as 07:50.
             int result = timeDelay - (now - PlayerPrefs.GetInt("stampKey"));
+            if (result <= 0)
+            {
+                // The cooldown ran out while this view stayed open: the gift is back.
+                AdsReward();
+            }
             clock_min.text = result / 60 >= 10 ? (result / 60).ToString() : "0" + result / 60;
             clock_sec.text = result % 60 >= 10 ? ((result) % 60).ToString() : "0" + result % 60;
         }

@@ -123,14 +123,15 @@ namespace UnityEngine
 
         private static IEnumerable<Collider2D> Colliders() => Engine.colliders.Where(c => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy);
 
+        /// <summary>Touching counts (within rounding), as a body resting where PushOut left it touches.</summary>
         private static bool Overlap(Shape a, Shape b)
         {
-            if (a.circle && b.circle) return (a.center - b.center).sqrMagnitude <= (a.radius + b.radius) * (a.radius + b.radius);
+            if (a.circle && b.circle) return (a.center - b.center).sqrMagnitude <= (a.radius + b.radius) * (a.radius + b.radius) + 1e-4f;
             if (a.circle || b.circle)
             {
                 Shape c = a.circle ? a : b, box = a.circle ? b : a;
                 var p = new Vector2(Mathf.Clamp(c.center.x, box.min.x, box.max.x), Mathf.Clamp(c.center.y, box.min.y, box.max.y));
-                return (p - c.center).sqrMagnitude <= c.radius * c.radius;
+                return (p - c.center).sqrMagnitude <= c.radius * c.radius + 1e-4f;
             }
             return a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y;
         }
