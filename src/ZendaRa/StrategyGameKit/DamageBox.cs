@@ -182,7 +182,7 @@ namespace ZendaRa.StrategyGameKit
                     //没有直接攻击目标，或碰到的就是直接攻击目标，则命中并回收伤害盒子
                     if (projectileTarget == null || hurtBox.Character == projectileTarget)
                     {
-                        damageInfo = new DamageInfo(this, damageCauserVelocity, projectileData, null);
+                        damageInfo = new DamageInfo(this, damageCauserVelocity, projectileData, character);
                         hurtBox.Damage(damageInfo);
 
                         ResourceManager.Instance.ReturnObjectToPool(gameObject, false);
@@ -192,7 +192,7 @@ namespace ZendaRa.StrategyGameKit
                     }
                 }
 
-                damageInfo = new DamageInfo(this, damageCauserVelocity, projectileData, null);
+                damageInfo = new DamageInfo(this, damageCauserVelocity, projectileData, character);
                 hurtBox.Damage(damageInfo);
 
                 DealWithBuffIfExist(hurtBox.Character);
