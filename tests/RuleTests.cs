@@ -29,7 +29,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void GiftCooldownShowsGiftOrCountdownAndRechecksOnResume()
+    public void GiftCooldownShowsGiftOrCountdownRechecksOnResumeAndAtZero()
     {
         SceneManager.LoadScene("StartScene");
         Engine.RunFrame(Step);
@@ -45,9 +45,8 @@ public class RuleTests : GameTest
         Assert.False(Shown(Home + "Gift"));
         Assert.Equal("00", TextAt(Home + "Hourglass/Min"));
         Assert.InRange(int.Parse(TextAt(Home + "Hourglass/Sec")), 4, 5);
+        // The countdown runs out while the home view stays open: the gift is back.
         Wait(6);
-        Click(Home + "Setting");
-        Click("Canvas/SettingView/bg1/Back");
         Assert.True(Shown(Home + "Gift"));
         Assert.False(Shown(Home + "Hourglass"));
         Assert.Empty(Engine.Errors);
