@@ -24,6 +24,7 @@ public class FightSceneManager : MonoBehaviour
     List<int> endlessIndexList = new List<int>();
 
     string sceneId;
+    bool isWin;
 
     int endlessLv;
     int endlessAddHealth = 10;
@@ -86,19 +87,6 @@ public class FightSceneManager : MonoBehaviour
             
             FightSceneView.Instance.KillDisplay();
         }
-        // A chapter is won when every wave trigger has spawned (each then destroys itself) and no
-        // enemy lives; the win unlocks the next stage.
-        else if (FindObjectsOfType<GenerateEnemy>().Length == 0 && !Array.Exists(FindObjectsOfType<Character>(), c => c.ai != null && c.Blood > 0 && c != (Character)sender))
-        {
-            List<StageData> stages = GameData.Instance.stageDataList;
-            int next = stages.FindIndex(s => s.Id == sceneId) + 1;
-            Profile profile = GameData.Instance.profileList[0];
-            if (next < stages.Count && profile.MainMissionProgress.CompareTo(stages[next].Id) < 0)
-            {
-                profile.MainMissionProgress = stages[next].Id;
-            }
-            Singleton<XJEventManager>.Instance.PostNotification("GameWin", this, null);
-        }
     }
 
     public int GetRandForEndless()
@@ -111,6 +99,20 @@ public class FightSceneManager : MonoBehaviour
         if (isEndlessStart)
         {
             
+        }
+        // A chapter is won when every wave trigger has spawned (each then destroys itself) and no
+        // enemy lives; the win unlocks the next stage.
+        if (!isWin && sceneId != null && sceneId != "102" && FindObjectsOfType<GenerateEnemy>().Length == 0 && !Array.Exists(FindObjectsOfType<Character>(), c => c.ai != null && c.Blood > 0))
+        {
+            isWin = true;
+            List<StageData> stages = GameData.Instance.stageDataList;
+            int next = stages.FindIndex(s => s.Id == sceneId) + 1;
+            Profile profile = GameData.Instance.profileList[0];
+            if (next < stages.Count && profile.MainMissionProgress.CompareTo(stages[next].Id) < 0)
+            {
+                profile.MainMissionProgress = stages[next].Id;
+            }
+            Singleton<XJEventManager>.Instance.PostNotification("GameWin", this, null);
         }
     }
 

@@ -132,6 +132,26 @@ public class FightTests : FightTest
         Assert.Empty(Engine.Errors);
     }
 
+    [Fact]
+    public void ChapterIsWonOnlyOnceTheLastWaveTriggerIsDoneEvenIfItsEnemiesDieAtOnce()
+    {
+        ToChapter(1);
+        Hold("Joystick/Right", 2.4f);
+        Array.ForEach(Enemies(), e => ShootDown(e, Player));
+        Player.transform.position = Find("Wave2").transform.position;
+        for (int i = 0; i < 300 && Enemies().Count(e => e.Blood > 0) < 2; i++)
+        {
+            Engine.RunFrame(Step);
+        }
+        // Both of the last wave are down before their trigger has finished: no win yet.
+        Array.ForEach(Enemies(), e => ShootDown(e, Player));
+        Assert.True(Shown("Wave2"));
+        Assert.False(Shown("Canvas/WinView"));
+        Wait(1);
+        Assert.True(Shown("Canvas/WinView"));
+        Assert.Empty(Engine.Errors);
+    }
+
     /// <summary>Home → Shop, buys with the given buyers, Start → the arena.</summary>
     void ToArena(params int[] buyers)
     {
