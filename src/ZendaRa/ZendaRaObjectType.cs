@@ -1,12 +1,11 @@
 namespace ZendaRa
 {
     /// <summary>
-    /// What a row stands for; tables give it as its number (IapProduct: NoAds is 2).
+    /// What a row stands for; tables give it as its number (IapProduct: NoAds is 1).
     /// </summary>
     public enum ZendaRaObjectType
     {
         None,
-        Gold,
         NoAds,
     }
 }
