@@ -80,8 +80,6 @@ public abstract class FightTest : GameTest
     }
 
     protected static float Fill(string path) => Find(View + path).GetComponent<Image>().fillAmount;
-
-    protected LocalProto.ProfileLocalPB Saved() => LocalProto.ProfileLocalPB.Parser.ParseFrom(File.ReadAllBytes(Path.Combine(Save, "Profile_0")));
 }
 
 public class FightTests : FightTest

@@ -14,6 +14,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     protected const float Step = 1f / 60f;
+    protected const string Home = "Canvas/HomeSceneMainView/";
 
     /// <summary>This test's save folder (Application.persistentDataPath).</summary>
     protected readonly string Save = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
@@ -38,6 +39,12 @@ public abstract class GameTest : IDisposable
         {
             Directory.Delete(Save, true);
         }
+    }
+
+    /// <summary>The profile as saved in this test's save folder.</summary>
+    protected LocalProto.ProfileLocalPB Saved()
+    {
+        return LocalProto.ProfileLocalPB.Parser.ParseFrom(File.ReadAllBytes(Path.Combine(Save, "Profile_0")));
     }
 
     /// <summary>Loads StartScene, clicks the start button and waits for HomeScene, as a player does.</summary>

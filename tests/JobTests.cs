@@ -11,13 +11,6 @@ using ZendaRa;
 
 public class JobTests : GameTest
 {
-    const string Home = "Canvas/HomeSceneMainView/";
-
-    static LocalProto.ProfileLocalPB SavedProfile(string save)
-    {
-        return LocalProto.ProfileLocalPB.Parser.ParseFrom(File.ReadAllBytes(Path.Combine(save, "Profile_0")));
-    }
-
     static int Clock()
     {
         return int.Parse(TextAt(Home + "Hourglass/Min")) * 60 + int.Parse(TextAt(Home + "Hourglass/Sec"));
@@ -47,7 +40,7 @@ public class JobTests : GameTest
         Assert.False(Shown(Home + "Hourglass"));
         Assert.Contains("[ads] reward video watched", Printed(() => Click(Home + "Gift")));
         Assert.Equal("2500", TextAt(Home + "GoldDisplay/Text"));
-        Assert.Equal(2500, SavedProfile(Save).Gold);
+        Assert.Equal(2500, Saved().Gold);
         Assert.False(Shown(Home + "Gift"));
         int first = Clock();
         Assert.InRange(first, 599, 600);
@@ -158,9 +151,9 @@ public class JobTests : GameTest
         Assert.Equal("44", TextAt(Shop + "Buyer0/Current"));
         Assert.Equal("80", TextAt(Shop + "Buyer5/Current"));
         Assert.Equal("1000", TextAt(Shop + "Gold"));
-        Assert.Equal(1500, SavedProfile(Save).Gold);
+        Assert.Equal(1500, Saved().Gold);
         Click(Shop + "Start");
-        Assert.Equal(1000, SavedProfile(Save).Gold);
+        Assert.Equal(1000, Saved().Gold);
         Wait(1);
         Assert.Equal("fight_arena", SceneManager.GetActiveScene().name);
         Assert.Equal("102", CustomData.Instance.dataUnion.currEnterScene);
@@ -177,7 +170,7 @@ public class JobTests : GameTest
         Engine.RunFrame(Step);
         Assert.Contains("[ads] reward video watched", Printed(() => Click("Canvas/AdsRewardView/bg/Button_confirm")));
         Assert.InRange(TimeManager.Instance.TimeStamp - PlayerPrefs.GetInt("stampKey"), 0, 1);
-        Assert.Equal(1, SavedProfile(Save).AdsCount);
+        Assert.Equal(1, Saved().AdsCount);
         Assert.False(Shown("Canvas/AdsRewardView"));
         Assert.True(Shown(Home + "Hourglass"));
         ContextManager.Instance.Push(new AdsRewardViewContext());

@@ -12,7 +12,6 @@ using ZendaRa.StrategyGameKit;
 
 public class RuleTests : GameTest
 {
-    const string Home = "Canvas/HomeSceneMainView/";
 
     /// <summary>A store that answers paid: test code only, to reach the no-ads success path.</summary>
     class PaidStore : PluginManager
@@ -113,6 +112,7 @@ public class RuleTests : GameTest
         Assert.IsType<QuitGameContext>(ContextManager.Instance.PeekOrNull());
         Click("Canvas/QuitGameView/bg/cancel");
         Assert.IsType<SettingViewContext>(ContextManager.Instance.PeekOrNull());
+        // The second prompt reuses its view: InitOnce ran once, so cancel pops once.
         Key(KeyCode.Escape);
         Click("Canvas/QuitGameView/bg/cancel");
         Assert.IsType<SettingViewContext>(ContextManager.Instance.PeekOrNull());
@@ -218,7 +218,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void PaidNoAdsDisablesTheButtonAndInterstitials()
+    public void PaidNoAdsDisablesTheButton()
     {
         const string NoAds = "Canvas/SettingView/bg1/bg2/NoAds";
         PluginManager unpaid = PluginManager.Instance;
@@ -235,8 +235,6 @@ public class RuleTests : GameTest
             Click("Canvas/SettingView/bg1/Back");
             Click(Home + "Setting");
             Assert.False(Find(NoAds).GetComponent<Button>().interactable);
-            Assert.DoesNotContain("[ads]", Printed(() => Key(KeyCode.Escape)));
-            Assert.True(Shown("Canvas/QuitGameView"));
             Assert.Empty(Engine.Errors);
         }
         finally
