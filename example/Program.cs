@@ -13,7 +13,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -36,8 +35,6 @@ public static class Program
         }
         Application.persistentDataPath = Path.GetFullPath(save);
         UnityEngine.Random.InitState(seed);
-        // The engine loads the game's scripts, then the first scene of the build.
-        Assembly.Load("Game");
         SceneManager.LoadScene("StartScene");
         Engine.RunFrame(Step);
 

@@ -32,13 +32,11 @@ namespace Spine
     public class EventData
     {
         public string name;
-        public EventData(string name) { this.name = name; }
     }
 
     public class Event
     {
         public EventData Data { get; }
-        public Event(EventData data) { Data = data; }
     }
 
     public class Animation
@@ -51,7 +49,7 @@ namespace Spine
     {
         public Animation animation;
         public bool Loop;
-        public float AnimationStart, AnimationEnd, TrackTime;
+        public float AnimationStart, AnimationEnd;
     }
 
     public class AnimationState
@@ -72,11 +70,6 @@ namespace Spine
         internal void SetAnimation(string name, bool loop)
         {
             current = string.IsNullOrEmpty(name) ? null : new TrackEntry { animation = new Animation { name = name, duration = DefaultDuration }, Loop = loop, AnimationEnd = DefaultDuration };
-        }
-
-        internal void Update(float delta)
-        {
-            if (current != null) current.TrackTime += delta;
         }
     }
 }
@@ -122,7 +115,8 @@ namespace Spine.Unity
             }
         }
 
-        public void Update(float deltaTime) => state.Update(deltaTime);
+        /// <summary>Blank skeletons have no pose to advance.</summary>
+        public void Update(float deltaTime) { }
 
         private void Awake() => state.SetAnimation(animationName, loop);
     }

@@ -18,7 +18,6 @@ namespace UnityEngine
     public struct AnimatorClipInfo
     {
         public AnimationClip clip { get; internal set; }
-        public float weight { get; internal set; }
     }
 
     public class Animator : Behaviour
@@ -32,7 +31,7 @@ namespace UnityEngine
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
             AnimationClip clip = runtimeAnimatorController?.animationClips.FirstOrDefault(c => c != null && c.name == state);
-            return clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = clip, weight = 1 } };
+            return clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = clip } };
         }
     }
 
@@ -47,21 +46,10 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool mute;
-        public float volume = 1;
-        [NonSerialized] private bool playing;
-        [NonSerialized] private float startedAt;
 
-        /// <summary>A looping source plays until stopped; otherwise until its clip's length has passed.</summary>
-        public bool isPlaying => playing && clip != null && (loop || Time.unscaledTime <= startedAt + clip.length);
-
-        public void Play()
-        {
-            playing = true;
-            startedAt = Time.unscaledTime;
-            Heard(clip);
-        }
-
-        public void Stop() => playing = false;
+        public void Play() => Heard(clip);
+        /// <summary>A sound is only printed as it starts, so there is nothing to stop.</summary>
+        public void Stop() { }
         public void PlayOneShot(AudioClip oneShot) => Heard(oneShot);
 
         /// <summary>A muted source plays silently, so nothing is printed.</summary>
@@ -78,15 +66,12 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
-        public float fieldOfView = 60;
 
         /// <summary>Screen pixels (origin bottom left) to world; z is the distance in front of the camera.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            float half = orthographic ? orthographicSize : p.z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
-            float unit = 2 * half / Screen.height;
+            float unit = 2 * orthographicSize / Screen.height;
             Vector3 local = new Vector3((p.x - Screen.width / 2f) * unit, (p.y - Screen.height / 2f) * unit, p.z);
             return transform.position + transform.rotation * local;
         }

@@ -47,8 +47,9 @@ namespace UnityEngine
             }
             Physics2D.Simulate(Time.deltaTime);
             Broadcast("Update");
-            foreach (Coroutine c in routines.ToArray())
+            for (int i = 0, n = routines.Count; i < n; i++)
             {
+                Coroutine c = routines[i];
                 if (c.done) continue;
                 if (c.owner.destroyed || !c.owner.gameObject.Running) c.done = true;
                 else if (c.frame < Time.frameCount && (c.wait is WaitForSeconds ? Time.now >= c.resumeAt - 1e-6 : !(c.wait is Coroutine d) || d.done)) Step(c);
@@ -63,10 +64,12 @@ namespace UnityEngine
             Broadcast("LateUpdate");
             Gizmos.Begin();
             Broadcast("OnDrawGizmos", false);
-            for (int pass = 0; pass < 10 && destroyQueue.Any(d => d.at <= Time.now + 1e-6); pass++)
+            Predicate<(Object obj, double at)> isDue = d => d.at <= Time.now + 1e-6;
+            for (int pass = 0; pass < 10; pass++)
             {
-                var due = destroyQueue.Where(d => d.at <= Time.now + 1e-6).ToList();
-                destroyQueue.RemoveAll(due.Contains);
+                var due = destroyQueue.FindAll(isDue);
+                if (due.Count == 0) break;
+                destroyQueue.RemoveAll(isDue);
                 due.ForEach(d => DestroyNow(d.obj));
             }
             behaviours.RemoveAll(b => b.destroyed);
@@ -113,8 +116,9 @@ namespace UnityEngine
 
         private static void Broadcast(string message, bool mustStart = true)
         {
-            foreach (MonoBehaviour b in behaviours.ToArray())
+            for (int i = 0, n = behaviours.Count; i < n; i++)
             {
+                MonoBehaviour b = behaviours[i];
                 if ((b.started || !mustStart) && !b.destroyed && b.enabled && b.gameObject.Running) Send(b, message);
             }
         }
@@ -214,15 +218,7 @@ namespace UnityEngine
                         if (b.enabled && b.awake) Send(b, "OnDisable");
                         StopRoutines(c => c.owner == b);
                     }
-                    else
-                    {
-                        if (!b.awake)
-                        {
-                            b.awake = true;
-                            Send(b, "Awake");
-                        }
-                        if (b.enabled && g.Running) Send(b, "OnEnable");
-                    }
+                    else Wake(b);
                 }
             }
         }
@@ -255,10 +251,18 @@ namespace UnityEngine
         internal static void Added(Component c)
         {
             Register(c);
-            if (!(c is Behaviour b) || !c.gameObject.Running) return;
-            b.awake = true;
-            Send(b, "Awake");
-            if (b.enabled && c.gameObject.Running) Send(b, "OnEnable");
+            if (c is Behaviour b && c.gameObject.Running) Wake(b);
+        }
+
+        /// <summary>Awake once, then OnEnable if the behaviour is enabled and its object still runs.</summary>
+        private static void Wake(Behaviour b)
+        {
+            if (!b.awake)
+            {
+                b.awake = true;
+                Send(b, "Awake");
+            }
+            if (b.enabled && b.gameObject.Running) Send(b, "OnEnable");
         }
 
         internal static void DestroyNow(Object obj)

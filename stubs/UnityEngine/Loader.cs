@@ -95,19 +95,16 @@ namespace UnityEngine
             }
             if (el.TryGetProperty("layer", out JsonElement layer))
             {
-                go.layer = layer.ValueKind == JsonValueKind.Number ? layer.GetInt32() : LayerMask.NameToLayer(layer.GetString());
+                go.layer = LayerMask.NameToLayer(layer.GetString());
                 if (go.layer < 0) Debug.LogWarning("[loader] layer '" + layer + "' is not defined");
             }
             if (el.TryGetProperty("position", out JsonElement p)) tf.localPosition = (Vector3)Value(p, typeof(Vector3));
-            if (el.TryGetProperty("rotation", out JsonElement r)) tf.localRotation = Quaternion.Euler((Vector3)Value(r, typeof(Vector3)));
             if (el.TryGetProperty("scale", out JsonElement s)) tf.localScale = (Vector3)Value(s, typeof(Vector3));
             if (rect && size.ValueKind == JsonValueKind.Array) ((RectTransform)tf).sizeDelta = (Vector2)Value(size, typeof(Vector2));
             foreach (var (x, type) in comps)
             {
                 if (type == typeof(Transform) || type == typeof(RectTransform)) continue;
-                Component comp = go.AddComponent(type);
-                if (x.TryGetProperty("enabled", out JsonElement en) && !en.GetBoolean()) ((Behaviour)comp).enabled = false;
-                Fill(comp, x, ctx, "type", "enabled");
+                Fill(go.AddComponent(type), x, ctx, "type");
             }
             if (el.TryGetProperty("children", out JsonElement kids))
             {
@@ -123,32 +120,29 @@ namespace UnityEngine
         {
             foreach (JsonProperty prop in obj.EnumerateObject().Where(p => !skip.Contains(p.Name)))
             {
-                var (type, get, set) = Member(target, prop.Name);
+                var (type, set) = Member(target, prop.Name);
                 if (type == null) Debug.LogWarning("[loader] " + target.GetType().Name + " has no serialized field '" + prop.Name + "'");
-                else Convert(prop.Value, type, ctx, set, get);
+                else Convert(prop.Value, type, ctx, set);
             }
         }
 
-        private static (Type, Func<object>, Action<object>) Member(object target, string name)
+        private static (Type, Action<object>) Member(object target, string name)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
                 FieldInfo f = t.GetField(name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (f != null && Cloner.Serialized(f)) return (f.FieldType, () => f.GetValue(target), v => f.SetValue(target, v));
+                if (f != null && Cloner.Serialized(f)) return (f.FieldType, v => f.SetValue(target, v));
                 PropertyInfo p = t.GetProperty(name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
-                if (p != null && t.Assembly == typeof(Object).Assembly && (p.CanWrite || typeof(UnityEventBase).IsAssignableFrom(p.PropertyType)))
-                {
-                    return (p.PropertyType, () => p.GetValue(target), v => { if (p.CanWrite) p.SetValue(target, v); });
-                }
+                if (p != null && t.Assembly == typeof(Object).Assembly && p.CanWrite) return (p.PropertyType, v => p.SetValue(target, v));
             }
-            return (null, null, null);
+            return (null, null);
         }
 
-        private static void Convert(JsonElement v, Type t, Context ctx, Action<object> set, Func<object> get = null)
+        private static void Convert(JsonElement v, Type t, Context ctx, Action<object> set)
         {
             if (typeof(UnityEventBase).IsAssignableFrom(t))
             {
-                var ev = (UnityEventBase)(get?.Invoke() ?? Activator.CreateInstance(t));
+                var ev = (UnityEventBase)Activator.CreateInstance(t);
                 ctx.listeners.AddRange(v.EnumerateArray().Select(x => (ev, x.GetString())));
                 set(ev);
             }
@@ -188,14 +182,9 @@ namespace UnityEngine
             if (v.ValueKind == JsonValueKind.Array)
             {
                 float[] f = v.EnumerateArray().Select(x => x.GetSingle()).Concat(new float[4]).ToArray();
-                int n = v.GetArrayLength();
                 if (t == typeof(Vector2)) return new Vector2(f[0], f[1]);
                 if (t == typeof(Vector3)) return new Vector3(f[0], f[1], f[2]);
-                if (t == typeof(Vector4)) return new Vector4(f[0], f[1], f[2], f[3]);
-                if (t == typeof(Quaternion)) return n == 4 ? new Quaternion(f[0], f[1], f[2], f[3]) : Quaternion.Euler(f[0], f[1], f[2]);
-                if (t == typeof(Color)) return new Color(f[0], f[1], f[2], n > 3 ? f[3] : 1);
-                if (t == typeof(Color32)) return (Color32)new Color(f[0] / 255, f[1] / 255, f[2] / 255, n > 3 ? f[3] / 255 : 1);
-                if (t == typeof(Rect)) return new Rect(f[0], f[1], f[2], f[3]);
+                if (t == typeof(Color)) return new Color(f[0], f[1], f[2], v.GetArrayLength() > 3 ? f[3] : 1);
             }
             if (v.ValueKind == JsonValueKind.True || v.ValueKind == JsonValueKind.False) return v.GetBoolean();
             if (v.ValueKind == JsonValueKind.Number) return System.Convert.ChangeType(v.GetDouble(), t, CultureInfo.InvariantCulture);
@@ -249,7 +238,7 @@ namespace UnityEngine
     internal static class Cloner
     {
         private static readonly object Skip = new object();
-        private static readonly Type[] bases = { typeof(object), typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(ScriptableObject) };
+        private static readonly Type[] bases = { typeof(object), typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour) };
 
         internal static bool Serialized(FieldInfo f) => !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && !typeof(Delegate).IsAssignableFrom(f.FieldType)
             && (f.IsPublic || f.IsDefined(typeof(SerializeField)) || f.DeclaringType.Assembly == typeof(Object).Assembly);
@@ -257,14 +246,7 @@ namespace UnityEngine
         internal static Object Instantiate(Object original, (Vector3 pos, Quaternion rot)? pose)
         {
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            if (!(original is GameObject) && !(original is Component))
-            {
-                Object so = original is ScriptableObject ? ScriptableObject.CreateInstance(original.GetType()) : (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, so, map);
-                so.name = original.name + "(Clone)";
-                return so;
-            }
-            GameObject src = original as GameObject ?? ((Component)original).gameObject;
+            var src = (GameObject)original;
             GameObject copy = CopyObject(src, map);
             copy.name = src.name + "(Clone)";
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToList())
@@ -277,7 +259,7 @@ namespace UnityEngine
                 copy.transform.localRotation = pose.Value.rot;
             }
             Engine.Enter(new[] { copy });
-            return (Object)map[original];
+            return copy;
         }
 
         private static GameObject CopyObject(GameObject src, Dictionary<object, object> map)
@@ -290,11 +272,7 @@ namespace UnityEngine
             gt.localPosition = st.localPosition;
             gt.localRotation = st.localRotation;
             gt.localScale = st.localScale;
-            if (st is RectTransform sr)
-            {
-                ((RectTransform)gt).sizeDelta = sr.sizeDelta;
-                ((RectTransform)gt).pivot = sr.pivot;
-            }
+            if (st is RectTransform sr) ((RectTransform)gt).sizeDelta = sr.sizeDelta;
             if (!src.activeSelf) g.SetActive(false);
             foreach (Component c in src.components.Where(c => !(c is Transform)))
             {

@@ -131,9 +131,7 @@ namespace UnityEngine
         {
             t = Mathf.Clamp01(t);
             float s = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0 ? -1 : 1;
-            var q = new Quaternion(a.x + (s * b.x - a.x) * t, a.y + (s * b.y - a.y) * t, a.z + (s * b.z - a.z) * t, a.w + (s * b.w - a.w) * t);
-            float m = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-            return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
+            return Normalize(new Quaternion(a.x + (s * b.x - a.x) * t, a.y + (s * b.y - a.y) * t, a.z + (s * b.z - a.z) * t, a.w + (s * b.w - a.w) * t));
         }
 
         public static Quaternion FromToRotation(Vector3 from, Vector3 to)
@@ -151,7 +149,11 @@ namespace UnityEngine
                 return AngleAxis(180, axis);
             }
             Vector3 c = Vector3.Cross(from, to);
-            var q = new Quaternion(c.x, c.y, c.z, 1 + d);
+            return Normalize(new Quaternion(c.x, c.y, c.z, 1 + d));
+        }
+
+        private static Quaternion Normalize(Quaternion q)
+        {
             float m = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
             return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
@@ -260,7 +262,6 @@ namespace UnityEngine
     {
         public float x, y, width, height;
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-        public Vector2 size => new Vector2(width, height);
         public bool Contains(Vector2 p) => p.x >= x && p.x <= x + width && p.y >= y && p.y <= y + height;
     }
 

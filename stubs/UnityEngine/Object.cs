@@ -222,8 +222,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
@@ -240,7 +238,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Rect rect;
     }
 
     public class Font : Object
@@ -249,7 +246,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length;
     }
 
     public class AnimationClip : Object

@@ -15,8 +15,7 @@ namespace UnityEngine
 
     public enum ForceMode2D
     {
-        Force,
-        Impulse
+        Force
     }
 
     public class Rigidbody2D : Component
@@ -26,11 +25,7 @@ namespace UnityEngine
         public float gravityScale = 1;
         [NonSerialized] internal Vector2 force;
 
-        public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
-        {
-            if (mode == ForceMode2D.Impulse) velocity += f;
-            else force += f;
-        }
+        public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force) => force += f;
 
         /// <summary>Linear part only: no torque is simulated.</summary>
         public void AddForceAtPosition(Vector2 f, Vector2 position, ForceMode2D mode = ForceMode2D.Force) => AddForce(f, mode);
@@ -111,7 +106,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
-        public static Vector2 gravity = new Vector2(0, -9.81f);
+        private static readonly Vector2 gravity = new Vector2(0, -9.81f);
         internal static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
         internal struct Shape
@@ -156,9 +151,11 @@ namespace UnityEngine
                 rb.transform.position += (Vector3)(rb.velocity * dt);
             }
             var all = Colliders().Select(c => (c, body: c.attachedRigidbody)).ToList();
+            // Colliders without a moving body stay put while bodies are pushed: their shapes are taken once.
+            var solids = all.Where(x => !x.c.isTrigger && (x.body == null || x.body.bodyType == RigidbodyType2D.Static)).Select(x => x.c.Shape(Vector2.zero)).ToList();
             foreach (var (c, body) in all.Where(x => x.body != null && x.body.bodyType == RigidbodyType2D.Dynamic && !x.c.isTrigger))
             {
-                foreach (var (s, _) in all.Where(x => !x.c.isTrigger && (x.body == null || x.body.bodyType == RigidbodyType2D.Static)))
+                foreach (Shape s in solids)
                 {
                     PushOut(c, s, body);
                 }
@@ -191,10 +188,10 @@ namespace UnityEngine
             contacts.UnionWith(now);
         }
 
-        private static void PushOut(Collider2D c, Collider2D s, Rigidbody2D body)
+        private static void PushOut(Collider2D c, Shape b, Rigidbody2D body)
         {
-            Shape a = c.Shape(Vector2.zero), b = s.Shape(Vector2.zero);
-            if (c == s || !Overlap(a, b)) return;
+            Shape a = c.Shape(Vector2.zero);
+            if (!Overlap(a, b)) return;
             float left = a.max.x - b.min.x, right = b.max.x - a.min.x, down = a.max.y - b.min.y, up = b.max.y - a.min.y;
             float m = Math.Min(Math.Min(left, right), Math.Min(down, up));
             Vector2 push = m == up ? new Vector2(0, up) : m == down ? new Vector2(0, -down) : m == left ? new Vector2(-left, 0) : new Vector2(right, 0);

@@ -14,7 +14,6 @@ namespace UnityEngine
         internal static double now;
 
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time => (float)now;
         public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
@@ -22,7 +21,6 @@ namespace UnityEngine
 
         internal static void Advance(float step)
         {
-            unscaledDeltaTime = step;
             deltaTime = step * scale;
             now += deltaTime;
             unscaledTime += step;
@@ -33,18 +31,14 @@ namespace UnityEngine
         {
             scale = 1;
             now = 0;
-            deltaTime = unscaledDeltaTime = unscaledTime = 0;
+            deltaTime = unscaledTime = 0;
             frameCount = 0;
         }
     }
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        RightShift = 303, LeftShift, RightControl, LeftControl
+        Escape = 27, J = 106, P = 112, RightControl = 305, LeftControl = 306
     }
 
     public static class Input

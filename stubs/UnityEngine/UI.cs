@@ -77,11 +77,8 @@ namespace UnityEngine.UI
 
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
 
-        /// <summary>Sizes the RectTransform to the sprite's rect; a blank sprite has no size, so nothing changes.</summary>
-        public void SetNativeSize()
-        {
-            if (sprite != null && sprite.rect.width > 0 && rectTransform != null) rectTransform.sizeDelta = sprite.rect.size;
-        }
+        /// <summary>Sprites are blank and have no size, so nothing changes.</summary>
+        public void SetNativeSize() { }
     }
 
     public class Text : Graphic
