@@ -3,7 +3,8 @@
 // at a fixed step. What the game logs is printed as it happens.
 //
 //   wait SECONDS       run frames for that long
-//   click PATH         click the Button at PATH (a path from a root object, e.g. Canvas/ShopView/Start)
+//   click PATH         click at the centre of the Button at PATH (a path from a root object, e.g.
+//                      Canvas/ShopView/Start); what lies on top of it there takes the click
 //   down PATH / up PATH / enter PATH   pointer down, up or enter on the control at PATH
 //   key KEY            press KEY for one frame (KeyCode names: Escape, J, P ...)
 //   hold KEY / release KEY
@@ -89,9 +90,9 @@ public static class Program
                 {
                     Console.WriteLine(argument + " is not interactable");
                 }
-                else
+                else if (!EventSystem.Click(target, out GameObject hit))
                 {
-                    button.onClick.Invoke();
+                    Console.WriteLine(hit == null ? "nothing at " + argument + " takes a click" : argument + " is covered by " + hit.name);
                 }
                 break;
             case "down":

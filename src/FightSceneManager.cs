@@ -100,9 +100,9 @@ public class FightSceneManager : MonoBehaviour
         {
             
         }
-        // A chapter is won when every wave trigger has spawned (each then destroys itself) and no
-        // enemy lives; the win unlocks the next stage.
-        if (!isWin && sceneId != null && sceneId != "102" && FindObjectsOfType<GenerateEnemy>().Length == 0 && !Array.Exists(FindObjectsOfType<Character>(), c => c.ai != null && c.Blood > 0))
+        // A chapter is won while the player lives, when every wave trigger has spawned (each then
+        // destroys itself) and no enemy lives; the win unlocks the next stage.
+        if (!isWin && sceneId != null && sceneId != "102" && character.Blood > 0 && FindObjectsOfType<GenerateEnemy>().Length == 0 && !Array.Exists(FindObjectsOfType<Character>(), c => c.ai != null && c.Blood > 0))
         {
             isWin = true;
             List<StageData> stages = GameData.Instance.stageDataList;

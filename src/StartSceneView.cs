@@ -13,7 +13,7 @@ public class StartSceneView : MonoBehaviour
         startSceneViewBtn = transform.Find("StartSceneView").GetComponent<Button>();
         // Both lookups throw if these children are renamed or moved.
         text = transform.Find("StartSceneView/Text").GetComponent<Text>();
-        // Subscribed before loading reports back; the start button gets its handler only on OK.
+        // Subscribed before loading reports back; the start button gets its handler only on SUCCESS.
         ZendaRaFramework.Create("Prefab/Framework").loadEvent += LoadEventSuccess;
         loadSuccess = false;
     }

@@ -127,6 +127,10 @@ public class FightTests : FightTest
         Assert.Contains("[audio] HomeSceneView", Printed(() => Click("Canvas/WinView/Return")));
         Wait(1);
         Assert.Equal("HomeScene", SceneManager.GetActiveScene().name);
+        Click(Home + "ModeOne");
+        Click("Canvas/ChapterView/Chapter2/Confirm");
+        Wait(1);
+        Assert.Equal("fight_2", SceneManager.GetActiveScene().name);
         Assert.Empty(Engine.Errors);
     }
 
@@ -341,9 +345,11 @@ public class FightTests : FightTest
     {
         ToChapter(1);
         PlayerController power = Player.GetComponent<PlayerController>();
+        Character enemy = Enemy("100", 20);
         Hold("BulletTime", Step);
         Assert.Equal(0.2f, Time.timeScale);
         Assert.True(Player.isSlowTime);
+        Assert.Contains("[audio] DamagedSlow", Printed(() => enemy.GetComponentInChildren<CharacterHurtBox>().Damage(new DamageInfo(null, Vector3.zero, null, Player))));
         Assert.Equal(1f, Fill("BulletTime/CoolDown"));
         Assert.Contains("[audio] PistolSlow", Printed(() => Hold("Shoot", 0.5f)));
         Assert.InRange(Fill("PowerStick"), 0.8f, 0.95f);
@@ -351,7 +357,7 @@ public class FightTests : FightTest
         Assert.True(Player.isSlowTime);
         Wait(1.2f);
         Assert.Equal(1f, Time.timeScale);
-        Assert.False(Player.isSlowTime);
+        Assert.False(Player.isSlowTime || enemy.isSlowTime);
         Assert.True(power.isStartCollect);
         Assert.InRange(float.Parse(TextAt(View + "BulletTime/CoolDownText")), 9.5f, 10);
         Assert.InRange(Fill("BulletTime/CoolDown"), 0.95f, 1);
@@ -413,6 +419,10 @@ public class FightTests : FightTest
         Click("Canvas/PauseView/Continue");
         Assert.False(Shown("Canvas/PauseView"));
         Assert.True(Time.timeScale == 1 && !AudioListener.pause);
+        Hold("BulletTime", Step);
+        Click(View + "Pause");
+        Click("Canvas/PauseView/Continue");
+        Assert.Equal(0.2f, Time.timeScale);
 
         Character before = Player;
         Click(View + "Pause");
@@ -453,7 +463,13 @@ public class FightTests : FightTest
         Assert.False(Shown("Canvas/LoseView"));
         Assert.Empty(Enemies());
 
-        ShootDown(Player, Enemy("100", 20));
+        // The last enemy falls to a shot still in flight after the player died: no win.
+        Array.ForEach(UnityEngine.Object.FindObjectsOfType<GenerateEnemy>(), g => UnityEngine.Object.Destroy(g.gameObject));
+        Character last = Enemy("100", 20);
+        ShootDown(Player, last);
+        ShootDown(last, Player);
+        Assert.False(Shown("Canvas/WinView"));
+        Assert.Equal("100", GameData.Instance.profileList[0].MainMissionProgress);
         Click("Canvas/LoseView/Image/Quit");
         Wait(1);
         Assert.Equal("HomeScene", SceneManager.GetActiveScene().name);

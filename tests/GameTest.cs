@@ -82,12 +82,12 @@ public abstract class GameTest : IDisposable
         return Find(path).GetComponent<Text>().text;
     }
 
-    /// <summary>Clicks the Button at path (it must be interactable), then runs a frame.</summary>
+    /// <summary>Clicks at the centre of the Button at path (interactable, not covered), then runs a frame.</summary>
     protected static void Click(string path)
     {
-        Button button = Find(path).GetComponent<Button>();
-        Assert.True(button.interactable, path + " is not interactable");
-        button.onClick.Invoke();
+        GameObject target = Find(path);
+        Assert.True(target.GetComponent<Button>().interactable, path + " is not interactable");
+        Assert.True(EventSystem.Click(target, out GameObject hit), path + " is covered by " + (hit == null ? "nothing" : hit.name));
         Engine.RunFrame(Step);
     }
 

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -126,6 +127,10 @@ public class JobTests : GameTest
         Assert.Equal("chapter2", Find(View + "Chapter2/Confirm").GetComponent<Image>().sprite.name);
         Assert.False(Shown(View + "Chapter1/LockBanner") || Shown(View + "Chapter1/VedioBanner"));
         Assert.True(Shown(View + "Chapter2/LockBanner"));
+        Assert.False(EventSystem.Click(Find(View + "Chapter2/Confirm"), out GameObject cover));
+        Assert.Equal("LockBanner", cover.name);
+        Wait(1);
+        Assert.Equal("HomeScene", SceneManager.GetActiveScene().name);
         Click(View + "Chapter1/Confirm");
         Wait(1);
         Assert.Equal("fight_1", SceneManager.GetActiveScene().name);

@@ -34,7 +34,7 @@ namespace ZendaRa
 
         private void Start()
         {
-            // Init runs from Start and again from LoadEventSuccess when loading reports OK.
+            // Init runs from Start and again from LoadEventSuccess when loading reports SUCCESS.
             Init();
         }
 

@@ -16,6 +16,11 @@ namespace ZendaRa
         private double startStamp;
 
         /// <summary>
+        /// The time scale that Pause found, which UnPause brings back (slow in bullet time).
+        /// </summary>
+        private float scaleBeforePause = 1;
+
+        /// <summary>
         /// Seconds of the frame, in scaled time (slow during bullet time, 0 while paused).
         /// </summary>
         public static float FrameTime
@@ -42,6 +47,7 @@ namespace ZendaRa
         /// </summary>
         public void Pause(bool pauseAudio)
         {
+            scaleBeforePause = Time.timeScale;
             Time.timeScale = 0;
             if (pauseAudio)
             {
@@ -51,7 +57,7 @@ namespace ZendaRa
 
         public void UnPause(bool unPauseAudio)
         {
-            Time.timeScale = 1;
+            Time.timeScale = scaleBeforePause;
             if (unPauseAudio)
             {
                 AudioListener.pause = false;

@@ -4,8 +4,9 @@ namespace ZendaRa.StrategyGameKit
 {
     /// <summary>
     /// The player's reload button and bullet time. The input's BulletTimeButton slows time to a
-    /// fifth for bulletTime (scaled) seconds (isSlowTime); then it recharges for bulletRestoreTime
-    /// seconds (isStartCollect). FightSceneView.IBulletTime shows both.
+    /// fifth for bulletTime (scaled) seconds, with isSlowTime set on every character in the fight;
+    /// then it recharges for bulletRestoreTime seconds (isStartCollect). FightSceneView.IBulletTime
+    /// shows both.
     /// </summary>
     public class PlayerController : MonoBehaviour
     {
@@ -31,7 +32,7 @@ namespace ZendaRa.StrategyGameKit
                 bulletTimer += Time.deltaTime;
                 if (bulletTimer >= bulletTime)
                 {
-                    character.isSlowTime = false;
+                    SetSlowTime(false);
                     TimeManager.Instance.SetTimeScale(1f);
                     bulletRestoreTimer = 0;
                     isStartCollect = true;
@@ -45,9 +46,17 @@ namespace ZendaRa.StrategyGameKit
             else if (character.Blood > 0 && character.Input.BulletTimeButton == ButtonState.DOWN)
             {
                 bulletTimer = 0;
-                character.isSlowTime = true;
+                SetSlowTime(true);
                 TimeManager.Instance.SetTimeScale(0.2f);
                 FightSceneView.Instance.StartCoroutine(FightSceneView.Instance.IBulletTime());
+            }
+        }
+
+        private static void SetSlowTime(bool value)
+        {
+            foreach (Character c in FindObjectsOfType<Character>())
+            {
+                c.isSlowTime = value;
             }
         }
 
