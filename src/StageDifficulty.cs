@@ -4,5 +4,4 @@
 public enum StageDifficulty
 {
     Normal,
-    Hard,
 }

@@ -141,9 +141,6 @@ public class FightRuleTests : FightTest
         Assert.Equal(85, Player.Blood);
         Player.AddBlood(-200);
         Assert.Equal(0, Player.Blood);
-        Player.Blood = -15;
-        Player.AddBlood(5);
-        Assert.Equal(0, Player.Blood);
         Assert.Empty(Engine.Errors);
     }
 

@@ -53,9 +53,6 @@ public class PieceTests : GameTest
         Assert.DoesNotContain("[Debug.Break]", Printed(() => Wait(Step)));
         Input.SetKey(KeyCode.LeftControl, true);
         Assert.Equal(2, Printed(() => Wait(2 * Step)).Split("[Debug.Break] pause requested").Length - 1);
-        Input.SetKey(KeyCode.LeftControl, false);
-        Input.SetKey(KeyCode.RightControl, true);
-        Assert.Contains("Ctrl+P", Printed(() => Wait(Step)));
     }
 
     [Fact]

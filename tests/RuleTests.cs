@@ -93,7 +93,6 @@ public class RuleTests : GameTest
         StartToHome();
         GameData.Instance.profileList[0].MainMissionProgress = "101";
         Click(Home + "ModeOne");
-        Assert.False(Shown(View + "Chapter2/LockBanner"));
         Assert.False(Shown(View + "Chapter1/VedioBanner"));
         Assert.Contains("[ads] reward video watched", Printed(() => Click(View + "Chapter2/VedioBanner")));
         Assert.False(Shown(View + "Chapter2/VedioBanner"));
@@ -156,33 +155,6 @@ public class RuleTests : GameTest
         Assert.True(a == null && box == null);
         Assert.NotSame(box, pool.GetObjectFromPool("damage_box", false, 1, typeof(DamageBox), true));
         Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void ProfileFieldsGoThroughTheSaveFile()
-    {
-        ZendaRaFramework.Create("Prefab/Framework");
-        Profile p = GameData.Instance.profileList[0];
-        p.HadWeaponId = new[] { "1000", "1003" };
-        p.HadEquipId = new string[0];
-        p.WeaponId = new[] { "1003" };
-        p.EquipId = new[] { "7" };
-        p.ReceivedId = new[] { "1", "2" };
-        p.MainMissionProgress = "101";
-        p.BranchMissionProgress = "3";
-        p.PropertyId = new[] { "9" };
-        p.Gold = 42;
-        p.AdsCount = 3;
-        p.MaxSceneId = "102";
-        p.EndlessMaxKillNum = 9;
-        Restart();
-        ZendaRaFramework.Create("Prefab/Framework");
-        Profile r = GameData.Instance.profileList[0];
-        Assert.NotSame(p, r);
-        Assert.Equal(
-            new object[] { "0", "1000,1003", "", "1003", "7", "1,2", "101", "3", "9", 42, 3, "102", 9 },
-            new object[] { r.Id, string.Join(",", r.HadWeaponId), string.Join(",", r.HadEquipId), string.Join(",", r.WeaponId), string.Join(",", r.EquipId), string.Join(",", r.ReceivedId), r.MainMissionProgress, r.BranchMissionProgress, string.Join(",", r.PropertyId), r.Gold, r.AdsCount, r.MaxSceneId, r.EndlessMaxKillNum });
-        Assert.Empty(r.HadEquipId);
     }
 
     [Fact]

@@ -6,15 +6,10 @@ namespace Spine
 {
     public enum MixPose
     {
-        Setup,
-        Current,
-        CurrentLayered
     }
 
     public enum MixDirection
     {
-        In,
-        Out
     }
 
     public class AtlasPage
@@ -41,7 +36,6 @@ namespace Spine
 
     public class Animation
     {
-        public string name;
         public float duration;
     }
 
@@ -69,7 +63,7 @@ namespace Spine
 
         internal void SetAnimation(string name, bool loop)
         {
-            current = string.IsNullOrEmpty(name) ? null : new TrackEntry { animation = new Animation { name = name, duration = DefaultDuration }, Loop = loop, AnimationEnd = DefaultDuration };
+            current = string.IsNullOrEmpty(name) ? null : new TrackEntry { animation = new Animation { duration = DefaultDuration }, Loop = loop, AnimationEnd = DefaultDuration };
         }
     }
 }
@@ -99,7 +93,6 @@ namespace Spine.Unity
     {
         [SerializeField] private string animationName;
         public bool loop;
-        public Skeleton skeleton = new Skeleton();
         public AnimationState state = new AnimationState();
 
         /// <summary>Setting a new name (or the same one with another loop flag) starts it on track 0.</summary>

@@ -79,11 +79,7 @@ namespace UnityEngine
         public float min, max;
     }
 
-    public class Joint2D : Behaviour
-    {
-    }
-
-    public class HingeJoint2D : Joint2D
+    public class HingeJoint2D : Behaviour
     {
         public JointAngleLimits2D limits;
     }
@@ -97,10 +93,8 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
         public float fraction { get; internal set; }
-        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     public static class Physics2D
@@ -256,7 +250,7 @@ namespace UnityEngine
                     t = enter;
                 }
                 if (t > distance && !still) continue;
-                hits.Add(new RaycastHit2D { collider = c, point = origin + d * t, distance = t, fraction = still || float.IsInfinity(distance) ? 0 : t / distance });
+                hits.Add(new RaycastHit2D { collider = c, distance = t, fraction = still || float.IsInfinity(distance) ? 0 : t / distance });
             }
             hits.Sort((x, y) => x.distance.CompareTo(y.distance));
             int n = Math.Min(hits.Count, results.Length);

@@ -1,7 +1,7 @@
 namespace ZendaRa.StrategyGameKit
 {
     /// <summary>
-    /// An opponent's gun of AttackId 10004, the two MP5s; it fires through the matching GunManager on "gebo".
+    /// An opponent's gun of AttackId 10004, the two MP5s; it fires through the first GunManager on "gebo".
     /// </summary>
     public class AITwoMp5GunAttacks : AIGunAttacks
     {

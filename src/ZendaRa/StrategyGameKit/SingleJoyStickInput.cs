@@ -8,8 +8,8 @@ namespace ZendaRa.StrategyGameKit
     /// The player's touch input, on the fight view's joystick. A pointer on the joystick gives
     /// JoystickInputVector, the direction from the joystick's centre to the pointer (zero when
     /// lifted), which walks (horizontal), crouches (down) and aims. The buttons are TouchButtons;
-    /// the jump control (TouchButtonNew) calls FightSceneView.jump, which jumps on the next frame;
-    /// the weapon panel's buttons set WeaponButton.
+    /// the jump control (TouchButtonNew) calls FightSceneView.jump, which sets JumpButton DOWN until
+    /// LateUpdate of the same frame; the weapon panel's buttons set WeaponButton.
     /// </summary>
     public class SingleJoyStickInput : BaseInput, IPointerDownHandler, IPointerUpHandler
     {
