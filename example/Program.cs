@@ -3,8 +3,7 @@
 // at a fixed step. What the game logs is printed as it happens.
 //
 //   wait SECONDS       run frames for that long
-//   click PATH         click at the centre of the Button at PATH (a path from a root object, e.g.
-//                      Canvas/ShopView/Start); what lies on top of it there takes the click
+//   click PATH         click at the centre of the Button at PATH (e.g. Canvas/ShopView/Start)
 //   down PATH / up PATH / enter PATH   pointer down, up or enter on the control at PATH
 //   key KEY            press KEY for one frame (KeyCode names: Escape, J, P ...)
 //   hold KEY / release KEY
@@ -92,7 +91,7 @@ public static class Program
                 }
                 else if (!EventSystem.Click(target, out GameObject hit))
                 {
-                    Console.WriteLine(hit == null ? "nothing at " + argument + " takes a click" : argument + " is covered by " + hit.name);
+                    Console.WriteLine(argument + " is covered by " + (hit == null ? "nothing" : hit.name));
                 }
                 break;
             case "down":

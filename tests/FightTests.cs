@@ -349,7 +349,7 @@ public class FightTests : FightTest
         Hold("BulletTime", Step);
         Assert.Equal(0.2f, Time.timeScale);
         Assert.True(Player.isSlowTime);
-        Assert.Contains("[audio] DamagedSlow", Printed(() => enemy.GetComponentInChildren<CharacterHurtBox>().Damage(new DamageInfo(null, Vector3.zero, null, Player))));
+        Assert.Contains("[audio] DamagedSlow", Printed(() => ShootDown(enemy, Player)));
         Assert.Equal(1f, Fill("BulletTime/CoolDown"));
         Assert.Contains("[audio] PistolSlow", Printed(() => Hold("Shoot", 0.5f)));
         Assert.InRange(Fill("PowerStick"), 0.8f, 0.95f);
@@ -463,7 +463,7 @@ public class FightTests : FightTest
         Assert.False(Shown("Canvas/LoseView"));
         Assert.Empty(Enemies());
 
-        // The last enemy falls to a shot still in flight after the player died: no win.
+        // An enemy killed after the player died wins nothing.
         Array.ForEach(UnityEngine.Object.FindObjectsOfType<GenerateEnemy>(), g => UnityEngine.Object.Destroy(g.gameObject));
         Character last = Enemy("100", 20);
         ShootDown(Player, last);

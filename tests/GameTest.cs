@@ -82,12 +82,12 @@ public abstract class GameTest : IDisposable
         return Find(path).GetComponent<Text>().text;
     }
 
-    /// <summary>Clicks at the centre of the Button at path (interactable, not covered), then runs a frame.</summary>
+    /// <summary>Clicks the Button at path (interactable, not covered), then runs a frame.</summary>
     protected static void Click(string path)
     {
         GameObject target = Find(path);
         Assert.True(target.GetComponent<Button>().interactable, path + " is not interactable");
-        Assert.True(EventSystem.Click(target, out GameObject hit), path + " is covered by " + (hit == null ? "nothing" : hit.name));
+        Assert.True(EventSystem.Click(target, out GameObject hit), path + " is covered by " + hit?.name);
         Engine.RunFrame(Step);
     }
 

@@ -106,6 +106,8 @@ public class RuleTests : GameTest
     public void ViewStackInitsOncePausesResumesAndRemakesDestroyedViews()
     {
         StartToHome();
+        Key(KeyCode.Escape);
+        Click("Canvas/QuitGameView/bg/cancel");
         Click(Home + "Setting");
         Key(KeyCode.Escape);
         Assert.IsType<QuitGameContext>(ContextManager.Instance.PeekOrNull());

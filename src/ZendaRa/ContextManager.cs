@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace ZendaRa
 {
     /// <summary>
-    /// The stack of views: Push pauses the top view and enters the new one; Pop exits the top one
-    /// and resumes the one below.
+    /// The stack of views: Push pauses the top view and enters the new one, drawn on top; Pop exits
+    /// the top one and resumes the one below.
     /// </summary>
     public class ContextManager : Singleton<ContextManager>
     {
@@ -19,6 +19,7 @@ namespace ZendaRa
             }
             contextStack.Push(nextContext);
             BaseView nextView = Singleton<UIManager>.Instance.GetSingleUI(nextContext.ViewType);
+            nextView.transform.SetAsLastSibling();
             if (!nextView.isInitOnce)
             {
                 nextView.isInitOnce = true;

@@ -16,7 +16,7 @@ namespace ZendaRa
         private double startStamp;
 
         /// <summary>
-        /// The time scale that Pause found, which UnPause brings back (slow in bullet time).
+        /// The scale that Pause found and UnPause brings back.
         /// </summary>
         private float scaleBeforePause = 1;
 

@@ -78,6 +78,12 @@ namespace UnityEngine
             return t;
         }
 
+        public void SetAsLastSibling()
+        {
+            parentTf.children.Remove(this);
+            parentTf.children.Add(this);
+        }
+
         public void SetParent(Transform p, bool worldPositionStays)
         {
             GameObject go = gameObject;

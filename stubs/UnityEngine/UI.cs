@@ -134,24 +134,17 @@ namespace UnityEngine.EventSystems
         public static EventSystem current { get; set; }
 
         /// <summary>
-        /// The stand-in's click at the centre of target: the topmost active raycast target there (the
-        /// last enabled Graphic in hierarchy order whose rect holds the point; later is drawn on top)
-        /// takes it, and the first Button from it upward clicks if interactable. False, with what was
-        /// hit (null for nothing), when that is neither target nor inside it: nothing is clicked.
+        /// A click at target's centre goes to the topmost Graphic there (later in the hierarchy is on
+        /// top) and its Button. False, with what was hit, when that is not target or inside it.
         /// </summary>
         public static bool Click(GameObject target, out GameObject hit)
         {
-            Vector2 point = target.transform.position;
-            hit = Engine.LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<UI.Graphic>()
-                .LastOrDefault(g => g.enabled && RectTransformUtility.RectangleContainsScreenPoint(g.rectTransform, point, null))?.gameObject;
-            for (Transform t = hit?.transform; t != null; t = t.parent)
-            {
-                if (t != target.transform) continue;
-                UI.Button button = hit.GetComponentInParent<UI.Button>();
-                if (button != null && button.interactable) button.onClick.Invoke();
-                return true;
-            }
-            return false;
+            hit = Engine.roots.SelectMany(r => r.Walk(false)).SelectMany(g => g.components).OfType<UI.Graphic>()
+                .LastOrDefault(g => g.enabled && RectTransformUtility.RectangleContainsScreenPoint(g.rectTransform, target.transform.position, null))?.gameObject;
+            if (hit == null || !target.Walk().Contains(hit)) return false;
+            UI.Button button = hit.GetComponentInParent<UI.Button>();
+            if (button != null && button.interactable) button.onClick.Invoke();
+            return true;
         }
     }
 

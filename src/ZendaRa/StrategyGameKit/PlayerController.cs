@@ -4,9 +4,8 @@ namespace ZendaRa.StrategyGameKit
 {
     /// <summary>
     /// The player's reload button and bullet time. The input's BulletTimeButton slows time to a
-    /// fifth for bulletTime (scaled) seconds, with isSlowTime set on every character in the fight;
-    /// then it recharges for bulletRestoreTime seconds (isStartCollect). FightSceneView.IBulletTime
-    /// shows both.
+    /// fifth for bulletTime (scaled) seconds (every character's isSlowTime); then it recharges for
+    /// bulletRestoreTime seconds (isStartCollect). FightSceneView.IBulletTime shows both.
     /// </summary>
     public class PlayerController : MonoBehaviour
     {
