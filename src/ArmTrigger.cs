@@ -3,6 +3,15 @@ using UnityEngine;
 public class ArmTrigger : MonoBehaviour {
 
 	public Transform home;
+	int touching;
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		touching++;
+	}
+	void OnTriggerExit2D(Collider2D other)
+	{
+		touching--;
+	}
 	void OnTriggerStay2D(Collider2D other)
 	{
 		if (other) {
@@ -14,6 +23,9 @@ public class ArmTrigger : MonoBehaviour {
 		}
 	}
 	void Update () {
-        
+		// With nothing overlapping, the target goes back toward home in the same steps.
+		if (touching == 0) {
+			OnTriggerStay2D (null);
+		}
     }
 }

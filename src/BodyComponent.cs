@@ -28,19 +28,20 @@ public class BodyComponent : MonoBehaviour
             StartCoroutine(HitBody(bullet));
     }
     /// <summary>
-    /// Static, so one counter is shared by every body part of every character. The hit that brings
-    /// it to zero triggers the ragdoll kill.
+    /// One counter for each character, kept by its first body part and shared by all its parts.
+    /// The hit that brings it to zero triggers the ragdoll kill.
     /// </summary>
-    static int counter = 1;
+    int counter = 1;
     IEnumerator HitBody(Bullet bullet)
     {
         Animator animator = character.animator;
         // Animator is off so applied forces can move the bones.
         animator.enabled = false;
         Vector2 velocity = bullet.Rigidbody2D.velocity.normalized;
+        BodyComponent first = character.GetComponentInChildren<BodyComponent>();
 
-        counter--;
-        if (counter == 0)
+        first.counter--;
+        if (first.counter == 0)
         {
             // Every child rigidbody becomes dynamic with gravity, turning the body into a ragdoll.
             Rigidbody2D[] RBs = character.GetComponentsInChildren<Rigidbody2D>();

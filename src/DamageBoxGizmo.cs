@@ -47,7 +47,7 @@ public class DamageBoxGizmo : MonoBehaviour
             endPoint = new Vector3(offset.x - size.x / 2, offset.y - size.y / 2, 0);
             Gizmos.DrawLine(beginPoint, endPoint);
         }
-        else
+        else if (circleCollider2D != null)
         {
             offset = circleCollider2D.offset;
             Gizmos.DrawSphere(offset, circleCollider2D.radius);

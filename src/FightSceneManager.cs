@@ -74,6 +74,7 @@ public class FightSceneManager : MonoBehaviour
             }
 
             int rand = GetRandForEndless();
+            endlessIndexList.Add(rand);
             //创建怪物
             int id = 100 + endlessLv;//怪物的id
             id = Mathf.Clamp(id, 100, 111);
@@ -91,7 +92,12 @@ public class FightSceneManager : MonoBehaviour
 
     public int GetRandForEndless()
     {
-        return UnityEngine.Random.Range(0, 6);
+        int rand = UnityEngine.Random.Range(0, endlessPos.Length);
+        while (endlessIndexList.Contains(rand))
+        {
+            rand = UnityEngine.Random.Range(0, endlessPos.Length);
+        }
+        return rand;
     }
 
     public void Update()
@@ -197,6 +203,8 @@ public class FightSceneManager : MonoBehaviour
             //endless模式的怪物刷新
             if (sceneId == "102")
             {
+                // The monsters level up once for each full set of them killed.
+                endlessKillTarget = endlessMaxNum;
                 StopCoroutine("StartEndless");
                 StartCoroutine("StartEndless");
             }

@@ -305,7 +305,7 @@ public class FightSceneView : BaseView
             enemyBar.SetActive(true);
             enemyIcon.color = Color.white;
             enemyLocalizationText.ChangeLocalizationText(GameData.Instance.monsterDataDictionary[target.CharacterId].Name);
-            StopCoroutine(EnemyDied());
+            StopCoroutine("EnemyDied");
             enemyIcon.sprite = ZendaRaData.Instance.spriteCollectionConfig.uiSpriteCollectionList[3].
                 spriteDictionary[GameData.Instance.monsterDataDictionary[target.CharacterId].ModelId];
 
@@ -316,7 +316,7 @@ public class FightSceneView : BaseView
             else
             {
                 enemyBlood.fillAmount = 0;
-                StartCoroutine(EnemyDied());
+                StartCoroutine("EnemyDied");
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using ZendaRa;
 
 public class IapProduct : ZendaRaObject
@@ -23,9 +24,9 @@ public class IapProduct : ZendaRaObject
 
         this.Id = strArray[0];
         this.IapKey = strArray[1];
-        this.Price = float.Parse(strArray[2]);
+        this.Price = float.Parse(strArray[2], CultureInfo.InvariantCulture);
         this.PriceTag = strArray[3];
-        this._ObjectType = (ZendaRaObjectType)(int)float.Parse(strArray[4]);
+        this._ObjectType = (ZendaRaObjectType)(int)float.Parse(strArray[4], CultureInfo.InvariantCulture);
         this.ObjectId = strArray[5];
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using ZendaRa;
 
 public class ItemData : ZendaRaObject
@@ -19,10 +20,10 @@ public class ItemData : ZendaRaObject
 
         this.Id = strArray[0];
         this.Name = strArray[1];
-        this.ItemObjectType = (ItemType)(int)float.Parse(strArray[2]);
+        this.ItemObjectType = (ItemType)(int)float.Parse(strArray[2], CultureInfo.InvariantCulture);
         this.GunIndex = int.Parse(strArray[3]);
         this.BulletNum = int.Parse(strArray[4]);
-        this.Health = float.Parse(strArray[5]);
+        this.Health = float.Parse(strArray[5], CultureInfo.InvariantCulture);
     }
 
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using ZendaRa;
 using UnityEngine;
 
@@ -26,11 +27,11 @@ public class MonsterData : ZendaRaObject
         this.Id = strArray[0];
         this.Name = strArray[1];
         this.AttackId = strArray[2];
-        this.Health = float.Parse(strArray[3]);
-        this.Coin = float.Parse(strArray[4]);
-        this.AttackInitDelay = float.Parse(strArray[5]);
-        this.AttackLastTime = float.Parse(strArray[6]);
-        this.DelayTimePerWave = float.Parse(strArray[7]);
+        this.Health = float.Parse(strArray[3], CultureInfo.InvariantCulture);
+        this.Coin = float.Parse(strArray[4], CultureInfo.InvariantCulture);
+        this.AttackInitDelay = float.Parse(strArray[5], CultureInfo.InvariantCulture);
+        this.AttackLastTime = float.Parse(strArray[6], CultureInfo.InvariantCulture);
+        this.DelayTimePerWave = float.Parse(strArray[7], CultureInfo.InvariantCulture);
         this.MoveSpeed = strArray[8];
         this.DropItem = TableUtil.LoadStringArray(strArray[9]);
         this.ModelId = strArray[10];

@@ -37,6 +37,7 @@ public class TimerManager
     {
         totalTime = time;
         currTime = 0;
+        currLoopTime = 0;
         // A loopTime of zero or less leaves isRuning as it was, so a stopped timer does not start.
         if (loopTime > 0)
         {

@@ -186,22 +186,23 @@ public class FightTests : FightTest
 
         Hold("Joystick/Left", 0.1f);
         var known = first.ToList();
-        for (int kills = 1; kills <= 2; kills++)
+        // The monsters level up once for each three killed.
+        for (int kills = 1; kills <= 3; kills++)
         {
             HoldUntil("Shoot", () => FightSceneManager.instance.endlessKillNum == kills);
             Assert.Equal("" + kills, TextAt(View + "EndlessKillNum"));
             Character fresh = Enemies().Single(e => !known.Contains(e));
             known.Add(fresh);
-            Assert.Equal("" + (100 + kills), fresh.CharacterId);
-            Assert.Equal(GameData.Instance.monsterDataDictionary[fresh.CharacterId].Health + kills * 10, fresh.MaxBlood);
+            Assert.Equal("" + (100 + kills / 3), fresh.CharacterId);
+            Assert.Equal(GameData.Instance.monsterDataDictionary[fresh.CharacterId].Health + kills / 3 * 10, fresh.MaxBlood);
             Assert.Contains(fresh.transform.position, spawns);
             Assert.Equal(3, Enemies().Count(e => e.Blood > 0));
         }
 
         ShootDown(Player, known[0]);
-        Assert.Equal(2, GameData.Instance.profileList[0].EndlessMaxKillNum);
-        Assert.Equal(2, Saved().EndlessMaxKillNum);
-        Assert.Equal(new[] { 2 }, PluginManager.Instance.SubmittedScores.Skip(submitted));
+        Assert.Equal(3, GameData.Instance.profileList[0].EndlessMaxKillNum);
+        Assert.Equal(3, Saved().EndlessMaxKillNum);
+        Assert.Equal(new[] { 3 }, PluginManager.Instance.SubmittedScores.Skip(submitted));
         Assert.True(Shown("Canvas/LoseView/Image/Quit"));
         Assert.False(Shown("Canvas/LoseView/Image/Restart"));
         Click("Canvas/LoseView/Image/Quit");

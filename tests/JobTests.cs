@@ -1,6 +1,7 @@
 // One test a job (JOBS.md 1-5, 8, 9), each played from StartScene as a player would.
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -20,8 +21,19 @@ public class JobTests : GameTest
     [Fact]
     public void Job1_StartLoadsTablesThenTheButtonGoesHome()
     {
-        SceneManager.LoadScene("StartScene");
-        Engine.RunFrame(Step);
+        // On a device whose locale writes decimals with a comma, the tables read the same.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            SceneManager.LoadScene("StartScene");
+            Engine.RunFrame(Step);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal((0.3f, 0.8f), (GameData.Instance.attackDataDictionary["1001"].Cd, GameData.Instance.monsterDataDictionary["100"].AttackInitDelay));
         Assert.Equal("Tap to start", TextAt("StartSceneView/StartSceneView/Text"));
         Assert.Equal(1500, GameData.Instance.profileList[0].Gold);
         Assert.Equal(3, GameData.Instance.stageDataList.Count);

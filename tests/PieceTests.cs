@@ -84,27 +84,27 @@ public class PieceTests : GameTest
     [Fact]
     public void BodyComponentHitsPushThenTheLastMakesARagdollAndKills()
     {
-        FieldInfo counter = typeof(BodyComponent).GetField("counter", BindingFlags.NonPublic | BindingFlags.Static);
-        counter.SetValue(null, 2);
         ZendaRaFramework.Create("Prefab/Framework");
         Rigidbody2D arm = null, leg = null;
-        Character man = Man(go =>
+        Func<float, Action<GameObject>> parts = y => go =>
         {
             go.AddComponent<Animator>();
-            GameObject armObject = Make("arm", 0, 1, go.transform);
+            GameObject armObject = Make("arm", 0, y, go.transform);
             Body<BoxCollider2D>(armObject, RigidbodyType2D.Dynamic).isTrigger = true;
             armObject.AddComponent<BodyComponent>();
             arm = armObject.GetComponent<Rigidbody2D>();
-            leg = Make("leg", 0, -1, go.transform).AddComponent<Rigidbody2D>();
+            leg = Make("leg", 0, y - 2, go.transform).AddComponent<Rigidbody2D>();
             leg.bodyType = RigidbodyType2D.Kinematic;
             leg.gravityScale = 0;
-        });
+        };
+        Character man = Man(parts(1));
+        typeof(BodyComponent).GetField("counter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(arm.GetComponent<BodyComponent>(), 2);
         int lost = 0, dead = 0;
         EventHandler lose = (sender, args) => lost++;
         man.DeadEvent += (sender, args) => dead++;
-        Func<GameObject> shoot = () =>
+        Func<float, GameObject> shoot = y =>
         {
-            GameObject shot = Make("shot", -1.2f, 1);
+            GameObject shot = Make("shot", -1.2f, y);
             Body<BoxCollider2D>(shot, RigidbodyType2D.Dynamic).isTrigger = true;
             shot.AddComponent<Bullet>();
             shot.GetComponent<Rigidbody2D>().velocity = new Vector2(30, 0);
@@ -114,7 +114,7 @@ public class PieceTests : GameTest
         try
         {
             Engine.RunFrame(Step);
-            GameObject first = shoot();
+            GameObject first = shoot(1);
             Wait(2 * Step);
             Assert.False(first.activeSelf);
             Assert.False(man.animator.enabled);
@@ -124,17 +124,23 @@ public class PieceTests : GameTest
             Assert.True(man.animator.enabled);
             Assert.Equal((0, 0), (lost, dead));
 
-            GameObject last = shoot();
+            GameObject last = shoot(1);
             Wait(2 * Step);
             Assert.True(last.activeSelf);
             Assert.True(arm.velocity.x > 50 * push);
             Assert.True(leg.bodyType == RigidbodyType2D.Dynamic && leg.gravityScale == 1 && arm.gravityScale == 1);
             Assert.Equal((1, 1), (lost, dead));
+
+            // Each character keeps its own count: the first hit on a second one kills it.
+            Man(parts(11)).DeadEvent += (sender, args) => dead++;
+            Engine.RunFrame(Step);
+            shoot(11);
+            Wait(2 * Step);
+            Assert.Equal((2, 2), (lost, dead));
         }
         finally
         {
             XJEventManager.Instance.RemoveListener("GameLose", lose);
-            counter.SetValue(null, 1);
         }
         Assert.Empty(Engine.Errors);
     }
@@ -205,9 +211,10 @@ public class PieceTests : GameTest
         Wait(1);
         Assert.InRange(target.position.x, 0.79f, 0.8f);
         other.transform.position = new Vector3(20, 0, 0);
-        float x = target.position.x;
-        Wait(0.1f);
-        Assert.Equal(x, target.position.x);
+        Engine.RunFrame(Step);
+        Assert.InRange(target.position.x, 0.71f, 0.72f);
+        Wait(1);
+        Assert.InRange(target.position.x, 0, 0.01f);
         Assert.Empty(Engine.Errors);
     }
 

@@ -169,6 +169,8 @@ public class RuleTests : GameTest
         TimerManager looping = new TimerManager();
         looping.StartCountTime(1, true, 2);
         Assert.Equal(new[] { false, true, false, true, false, false }, new[] { 0.9f, 0.9f, 0.9f, 0.9f, 0.9f, 0.9f }.Select(looping.CountTime));
+        looping.StartCountTime(1, true, 2);
+        Assert.Equal(new[] { true, true, false }, new[] { 1f, 1f, 1f }.Select(looping.CountTime));
 
         TimerManager paused = new TimerManager();
         paused.StartCountTime(1);

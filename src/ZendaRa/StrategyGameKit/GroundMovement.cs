@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace ZendaRa.StrategyGameKit
 {
     /// <summary>
@@ -16,7 +18,7 @@ namespace ZendaRa.StrategyGameKit
             base.Init(character);
             if (character.MonsterInfo != null)
             {
-                speed = float.Parse(character.MonsterInfo.MoveSpeed);
+                speed = float.Parse(character.MonsterInfo.MoveSpeed, CultureInfo.InvariantCulture);
             }
             return this;
         }
