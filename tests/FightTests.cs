@@ -218,9 +218,15 @@ public class FightTests : FightTest
         StartToHome();
         GameData.Instance.profileList[0].EndlessMaxKillNum = 5;
         Click("Canvas/HomeSceneMainView/ModeTwo");
-        Click("Canvas/ShopView/Buyer0/Confirm");
+        Click("Canvas/ShopView/Buyer4/Confirm");
         Click("Canvas/ShopView/Start");
         Wait(2);
+        // The shotgun's five pellets fan out 6 degrees apart (give or take a fifth) around its aim.
+        Hold("Shoot", 0.1f);
+        double[] angles = Engine.RootObjects.Where(o => o.name == "BulletShot" && o.activeSelf)
+            .Select(o => Math.Atan2(o.GetComponent<Rigidbody2D>().velocity.y, o.GetComponent<Rigidbody2D>().velocity.x) * 180 / Math.PI).ToArray();
+        Assert.Equal(5, angles.Length);
+        Assert.InRange(angles.Max() - angles.Min(), 19.2, 28.8);
         ShootDown(Enemies()[0], Player);
         ShootDown(Player, Enemies()[1]);
         Assert.Equal(5, GameData.Instance.profileList[0].EndlessMaxKillNum);
@@ -288,6 +294,10 @@ public class FightTests : FightTest
         Assert.Equal("9/0", TextAt(View + "changeWeapon/Text"));
         GameObject shot = Engine.RootObjects.First(o => o.name == "BulletPistol" && o.activeSelf);
         Assert.True(shot.GetComponent<Rigidbody2D>().velocity.x > 0);
+        // The shot reaches an enemy in the frame it appears, before it has a movement.
+        Character fresh = Enemy("100", shot.transform.position.x);
+        Engine.RunFrame(Step);
+        Assert.Equal(20, fresh.Blood);
         Wait(0.5f);
         Assert.Equal("9/0", TextAt(View + "changeWeapon/Text"));
         Assert.False(Reload());
@@ -398,6 +408,8 @@ public class FightTests : FightTest
         Assert.InRange(Fill("Assassinate/CoolDown"), 0.95f, 1);
         Wait(0.6f);
         Assert.True(far.Blood <= 0);
+        // Back to the gun's attack pose: the shooting layer loops again.
+        Assert.True(Player.AnimationBridge.skeletonAnimation3.loop);
         Wait(4.5f);
         Assert.Equal(("", 0f), (TextAt(View + "Assassinate/CoolDownText"), Fill("Assassinate/CoolDown")));
         Assert.Empty(Engine.Errors);

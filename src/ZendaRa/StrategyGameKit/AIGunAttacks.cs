@@ -73,7 +73,7 @@ namespace ZendaRa.StrategyGameKit
         {
             if (player == null)
             {
-                // A patrol that reached its point with no player in sight stops a while, then walks on.
+                // A patrol not yet started (thinging) with no player in sight stops a while, then walks on.
                 if (ai.aiState == AIState.thinging)
                 {
                     ai.aiState = AIState.stop;

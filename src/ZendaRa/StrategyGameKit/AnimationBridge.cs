@@ -35,7 +35,7 @@ namespace ZendaRa.StrategyGameKit{
 			}
 		
 			// Spine events on the main skeleton drive takedown movement; the handler is removed in
-			// OnDisable.
+			// OnDisable and added again in OnEnable.
 			skeletonAnimation.state.Event += HandleAnimationEvent;
 			character.AnimationBridge = this;
 		}
@@ -71,6 +71,12 @@ namespace ZendaRa.StrategyGameKit{
 					}
 				}
 			}
+		}
+		void OnEnable()
+		{
+			// Only after Start, which adds it the first time.
+			if(character != null)
+				skeletonAnimation.state.Event += HandleAnimationEvent;
 		}
 		void OnDisable()
 		{
@@ -272,7 +278,7 @@ namespace ZendaRa.StrategyGameKit{
 			case AnimationState.attackgun_empty:
 				skeletonAnimation.loop = true;
 				skeletonAnimation2.loop = true;
-				skeletonAnimation2.loop = true;
+				skeletonAnimation3.loop = true;
 				
 				skeletonAnimation.AnimationName = animationName;
 				skeletonAnimation2.AnimationName = "idle0";

@@ -62,9 +62,8 @@ namespace ZendaRa.StrategyGameKit
 					case "ass_jump_right_1":
 					case "ass_jump_left_0":
 					case "ass_jump_left_1":
-                    // Takedowns reset the body rotation before the clip; a non-null Attacks that
-                    // is not an AIGunAttacks throws.
-                    AIGunAttacks tmp = (AIGunAttacks)character.Attacks;
+                    // Takedowns reset the body rotation before the clip, for AI gun attacks only.
+                    AIGunAttacks tmp = character.Attacks as AIGunAttacks;
                     if (tmp != null)
 						{
 							Debugx.Log("two hand are overrided");

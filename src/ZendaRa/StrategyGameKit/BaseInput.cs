@@ -111,9 +111,8 @@ namespace ZendaRa.StrategyGameKit
         {
             get
             {
-                // Unlike every other button here, bullet time defaults to HELD. The setter ignores
-                // the value.
-                return ButtonState.HELD;
+                // The setter ignores the value.
+                return ButtonState.NONE;
             }
             set
             {
@@ -127,8 +126,7 @@ namespace ZendaRa.StrategyGameKit
 
         public virtual bool GetButtonDown(int index)
         {
-            // Reports down for every index, including ones with no button.
-            return true;
+            return false;
         }
     }
 }

@@ -305,9 +305,9 @@ namespace ZendaRa.StrategyGameKit
         /// </summary>
         public virtual int FacingDirection
         {
-            // activeMovement stays null until TransitionMovementControl assigns one, so reading
-            // this earlier throws.
-            get {return activeMovement.FacingDirection;}
+            // activeMovement stays null until TransitionMovementControl assigns one; until then
+            // the character's own facing is used.
+            get {return activeMovement != null ? activeMovement.FacingDirection : LastFacedDirection;}
         }
 
         
@@ -752,11 +752,11 @@ namespace ZendaRa.StrategyGameKit
                 //make sure movements[i] is not Attack
                 if (movements[i].WantsControl()&&!(movements[i] is Attacks))
                 {
-                    // The first non-attack movement wanting control takes over only if an active
-                    // movement exists, differs from it, and its LosingControl() returns false. In
-                    // every other case the method still returns here, skipping the ground and air
-                    // fallback below.
-                    if (activeMovement != null && activeMovement != movements[i] && !activeMovement.LosingControl())
+                    // The first non-attack movement wanting control takes over when there is no
+                    // active movement, or when it differs from the active one and that one's
+                    // LosingControl() returns false. In every case the method returns here,
+                    // skipping the ground and air fallback below.
+                    if (activeMovement == null || activeMovement != movements[i] && !activeMovement.LosingControl())
                     {
 
                         movements[i].GainingControl();
@@ -895,6 +895,9 @@ namespace ZendaRa.StrategyGameKit
             if (Blood > 0)
             {
                 Blood -= damageAmount;
+                damageEventArgs.UpdateDamageInfoEventArgs(info);
+                if (DamagedEvent != null)
+                    DamagedEvent(this, damageEventArgs);
                 if (ai != null)
                 {
                     FightSceneView.Instance.EnemyBloodDisplay(this);

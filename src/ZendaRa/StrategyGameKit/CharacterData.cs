@@ -136,7 +136,7 @@ namespace ZendaRa.StrategyGameKit
 	        for (int i = 0; i < characterDataModelList.Count; i++)
 	        {
 	            var temp = characterDataModelList[i];
-	            characterQualityList[temp.quality].Add(temp.modelId);
+	            characterQualityList[temp.quality - 1].Add(temp.modelId);
 	        }
 
 	    }

@@ -76,8 +76,8 @@ namespace ZendaRa.StrategyGameKit
         }
 
         /// <summary>
-        /// A movement that wants control while none is active keeps the character from ever
-        /// getting its first (ground or air) movement, so nothing asks before that.
+        /// Nothing asks for control before the character has its first movement, so that one is
+        /// the ground or air movement of the fallback, which also sets the character's State.
         /// </summary>
         protected bool CanTakeControl
         {

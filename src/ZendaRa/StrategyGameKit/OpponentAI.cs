@@ -126,7 +126,7 @@ namespace ZendaRa.StrategyGameKit
                 // becomes 0.
                 if (Mathf.Abs(dis) < 0.3f)
                 {
-                    aiState = AIState.thinging;
+                    aiState = AIState.stop;
                     currPatrolPosIndex = (currPatrolPosIndex + 1) % patrolPosXList.Count;
                 }
             }
