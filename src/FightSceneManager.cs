@@ -241,7 +241,7 @@ public class FightSceneManager : MonoBehaviour
     {
         string path = "Player/Player" + 0;
         GameObject obj = Resources.Load("Prefab/Character/" + path) as GameObject;
-        GameObject go = (GameObject)GameObject.Instantiate(obj);
+        GameObject go = GameObject.Instantiate(obj);
 
         go.transform.localScale = new Vector3(1, 1, 1);
 
@@ -261,7 +261,7 @@ public class FightSceneManager : MonoBehaviour
     {
         string modelId = GameData.Instance.monsterDataDictionary[characterId].ModelId;
         GameObject o = Resources.Load("Prefab/Character/opponent/opponent" + modelId) as GameObject;
-        GameObject go = (GameObject)GameObject.Instantiate(o);
+        GameObject go = GameObject.Instantiate(o);
 
         go.transform.position = position;
 

@@ -16,7 +16,7 @@ public class bubbleEmitter : MonoBehaviour {
 	/// </summary>
 	IEnumerator emit() 
 	{
-		GameObject newBubble = Instantiate (bubble, this.transform.position, Quaternion.identity)as GameObject;
+		GameObject newBubble = Instantiate (bubble, this.transform.position, Quaternion.identity);
 		if (side) {
 			// side true sends bubbles right, false sends them left; vertical speed is always
 			// downward.

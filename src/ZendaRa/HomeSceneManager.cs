@@ -44,7 +44,7 @@ namespace ZendaRa
             // The pool is cleared before the home view is pushed, then listeners hear
             // RESOURCES_LOAD_OVER.
             ResourceManager.Instance.ClearPool();
-            Singleton<ContextManager>.Instance.Push(new global::HomeSceneMainViewContext());
+            Singleton<ContextManager>.Instance.Push(new HomeSceneMainViewContext());
             Singleton<XJEventManager>.Instance.PostNotification("RESOURCES_LOAD_OVER", this, EventArgs.Empty);
         }
 

@@ -53,7 +53,7 @@ namespace ZendaRa.StrategyGameKit{
 				{
 					if(eventName.Contains("ground") || eventName.Contains("jump"))
 					{
-						var assassinateMovement = character.GetComponent<ZendaRa.StrategyGameKit.AssassinateMovement>();
+						var assassinateMovement = character.GetComponent<AssassinateMovement>();
 						if(assassinateMovement != null)
 							assassinateMovement.Move(eventName,true);
 					}
@@ -65,7 +65,7 @@ namespace ZendaRa.StrategyGameKit{
 				{
 					if(eventName.Contains("ground") || eventName.Contains("jump"))
 					{
-						var assassinateMovement = character.GetComponent<ZendaRa.StrategyGameKit.AssassinateMovement>();
+						var assassinateMovement = character.GetComponent<AssassinateMovement>();
 						if(assassinateMovement != null)
 							assassinateMovement.Move(eventName,true);
 					}
@@ -212,7 +212,7 @@ namespace ZendaRa.StrategyGameKit{
 				else{
 					skeletonAnimation.loop = args.Loop;
 					// Loop is set by UpdateAnimationEventArgs and is true only for idle0.
-					skeletonAnimation.AnimationName = string.Empty + animationName;
+					skeletonAnimation.AnimationName = animationName;
 				}
 				break;
 			}

@@ -645,7 +645,7 @@ namespace ZendaRa.StrategyGameKit
 				rightSideCollider.RaycastType = MyRaycastType.SIDE_RIGHT;
 				rightSideCollider.Extent = new Vector3(sideWidth, 0);
 				rightSideCollider.Transform = this.transform;
-				rightSideCollider.LayerMask = (int)sideLayerMask;
+				rightSideCollider.LayerMask = sideLayerMask;
 				rightSideCollider.LookAhead = 0.05f;
 
 
@@ -654,7 +654,7 @@ namespace ZendaRa.StrategyGameKit
 				leftSideCollider.RaycastType = MyRaycastType.SIDE_LEFT;
 				leftSideCollider.Extent = new Vector3(0 - sideWidth, 0);
 				leftSideCollider.Transform = this.transform;
-				leftSideCollider.LayerMask = (int)sideLayerMask;
+				leftSideCollider.LayerMask = sideLayerMask;
 				leftSideCollider.LookAhead = 0.05f;
 			}
 

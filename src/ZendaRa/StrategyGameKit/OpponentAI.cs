@@ -47,13 +47,13 @@ namespace ZendaRa.StrategyGameKit
             // attack. int.Parse throws on non-numeric text.
             gunIndex = int.Parse(character.MonsterInfo.AttackId) - 10000;//武器编号
             Dictionary<int, Type> list = new Dictionary<int, Type>();
-            list.Add((int)0,null);
-            list.Add((int)1,typeof(AIPistolGunAttacks));
-            list.Add((int)2,typeof(AISunchaGunAttacks));
-            list.Add((int)3,typeof(AIMp5GunAttacks));
-            list.Add((int)4,typeof(AITwoMp5GunAttacks));
-            list.Add((int)5,typeof(AIShotGunAttacks));
-            list.Add((int)6,typeof(AISubMachineGunAttacks));
+            list.Add(0,null);
+            list.Add(1,typeof(AIPistolGunAttacks));
+            list.Add(2,typeof(AISunchaGunAttacks));
+            list.Add(3,typeof(AIMp5GunAttacks));
+            list.Add(4,typeof(AITwoMp5GunAttacks));
+            list.Add(5,typeof(AIShotGunAttacks));
+            list.Add(6,typeof(AISubMachineGunAttacks));
             // Only indices 1 to 6 add a weapon; 0 maps to null and any other index adds nothing.
             if(gunIndex < list.Count && list.ContainsKey(gunIndex) && list[gunIndex] != null)
             {

@@ -72,7 +72,7 @@ namespace ZendaRa.StrategyGameKit
             // Ids with no match below keep this first entry.
             string shellCaseBulletName = array[0];
 
-            string attId = ((GunAttacks)character.Attacks).AttackData.Id;
+            string attId = character.Attacks.AttackData.Id;
             if (attId == "1001" || attId == "10001")
             {
                 shellCaseBulletName = array[0];
