@@ -60,7 +60,7 @@ public class GenerateEnemy : MonoBehaviour
                 // 生成玻璃
                 if (windows[i] != null)
                 {
-                    GameObject oEffect = Singleton<ParticleManager>.Instance.PlayEffect("Glass/Glass", windows[i].transform.position, null, 1, false);
+                    Singleton<ParticleManager>.Instance.PlayEffect("Glass/Glass", windows[i].transform.position, null, 1, false);
                     windows[i].SetActive(true);
                     isHaveWindow = true;
                 }

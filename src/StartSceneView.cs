@@ -26,7 +26,6 @@ public class StartSceneView : MonoBehaviour
     {
         if (obj == LoadEvenetType.SUCCESS)
         {
-            LanguageType languageType = LTLocalization.LanguageType;
             startSceneViewBtn.onClick.AddListener(LoadScreenToHomeScene);
             text.gameObject.SetActive(true);
         }

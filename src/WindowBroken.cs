@@ -23,7 +23,7 @@ public class WindowBroken : MonoBehaviour
         if (collision.gameObject.layer == LayerMask.NameToLayer("bullet"))
         {
             // This path leaves the colliders on, so later hits replay the effect.
-            GameObject go = Singleton<ParticleManager>.Instance.PlayEffect("Glass2/Glass2", particlePos.transform.position, transform, 1, false);
+            Singleton<ParticleManager>.Instance.PlayEffect("Glass2/Glass2", particlePos.transform.position, transform, 1, false);
             brokenObj.SetActive(true);
             // Only the renderer is hidden, so normalObj stays active with its children.
             normalObj.GetComponent<SpriteRenderer>().enabled = false;
@@ -34,7 +34,7 @@ public class WindowBroken : MonoBehaviour
         // NameToLayer returns -1 when no layer named bullet exists, and then nothing matches.
         if (collision.gameObject.layer == LayerMask.NameToLayer("bullet"))
         {
-            GameObject go = Singleton<ParticleManager>.Instance.PlayEffect("Glass2/Glass2", particlePos.transform.position, transform, 1, false);
+            Singleton<ParticleManager>.Instance.PlayEffect("Glass2/Glass2", particlePos.transform.position, transform, 1, false);
             if (CustomData.Instance.dataUnion.mainCharacter.isSlowTime)
             {
                 AudioManager.Instance.PlayTone("BrokenWindowSlow");

@@ -12,10 +12,9 @@ namespace ZendaRa
 
         void Awake()
         {
-            ZendaRaFramework frameWork = ZendaRaFramework.Create("Prefab/Framework");
             // Assigning with = replaces any handler already on loadEvent, unlike the += in
             // StartSceneView.
-            frameWork.loadEvent = LoadEventSuccess;
+            ZendaRaFramework.Create("Prefab/Framework").loadEvent = LoadEventSuccess;
             Instance = this;
         }
 

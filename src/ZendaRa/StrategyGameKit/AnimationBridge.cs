@@ -420,7 +420,7 @@ namespace ZendaRa.StrategyGameKit{
 				if (effectPoint != null) {
 					// Blood spawns at the knife's gun point, facing the character's direction.
 					// Nothing spawns without a KnifeGunManager or a gun point.
-					var blood = ParticleManager.Instance.PlayEffect ("Blood/Blood", effectPoint.position,null, character.FacingDirection);
+					ParticleManager.Instance.PlayEffect ("Blood/Blood", effectPoint.position,null, character.FacingDirection);
 				}
 			}
 		}

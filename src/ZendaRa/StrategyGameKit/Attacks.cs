@@ -120,8 +120,7 @@ namespace ZendaRa.StrategyGameKit{
         protected Vector3 ScreenToWorld(Vector3 tAxis)
         {
             tAxis.z = CameraMove.Instance.CameraDistance;
-            Vector3 abc = CameraMove.Instance.MainCamera.ScreenToWorldPoint(tAxis);
-            return abc;
+            return CameraMove.Instance.MainCamera.ScreenToWorldPoint(tAxis);
         }
         #endregion
 

@@ -36,7 +36,6 @@ namespace ZendaRa.StrategyGameKit
 
         public virtual void Damage(DamageInfo info)
         {
-            var attacker = info.DamageBox.Character;
             DamageBoxData dData = info.DamageBox.DamageBoxData;
             Vector3 attackPoint = info.DamageBox.transform.position;
             Vector3 targetPoint = character.transform.position;

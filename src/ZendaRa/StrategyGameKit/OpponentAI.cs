@@ -38,9 +38,7 @@ namespace ZendaRa.StrategyGameKit
             decideTime = UnityEngine.Random.Range(minDecideTime, maxDecideTime);
             stayTime = UnityEngine.Random.Range(minStayTime, maxStayTime);
 
-            string monsterid = character.CharacterId;
-
-            character.MaxBlood = GameData.Instance.monsterDataDictionary[(monsterid)].Health;
+            character.MaxBlood = GameData.Instance.monsterDataDictionary[character.CharacterId].Health;
             character.Blood = character.MaxBlood;
 
             // AttackId is a numeric string offset by 10000, e.g. "10003" gives gunIndex 3, the MP5

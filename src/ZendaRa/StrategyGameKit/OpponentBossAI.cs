@@ -12,9 +12,7 @@ namespace ZendaRa.StrategyGameKit
             this.character = character;
             input = GetComponent<OpponentInput>();
 
-            string monsterid = character.CharacterId;
-
-            character.MaxBlood = GameData.Instance.monsterDataDictionary[(monsterid)].Health;
+            character.MaxBlood = GameData.Instance.monsterDataDictionary[character.CharacterId].Health;
             character.Blood = character.MaxBlood;
             aiState = AIState.moving;
             gameObject.AddComponent<AIBossGunAttacks>();
@@ -37,8 +35,7 @@ namespace ZendaRa.StrategyGameKit
                 character.AnimationState = AnimationState.walk;
                 // Always heads toward the main character's X, e.g. player at 5 and boss at 8 gives
                 // -1.
-                int dir = (int)Mathf.Sign(CustomData.Instance.dataUnion.mainCharacter.transform.position.x - transform.position.x);
-                moveDir = dir;
+                moveDir = (int)Mathf.Sign(CustomData.Instance.dataUnion.mainCharacter.transform.position.x - transform.position.x);
             }
             else if (aiState == AIState.attacking)
             {

@@ -33,7 +33,7 @@ namespace ZendaRa.StrategyGameKit
             info.shootPart = this.transform;
             character.Damage(info, info.AttackCharacter.Attacks.AttackData.AttackPower);
             
-            GameObject go = Singleton<ParticleManager>.Instance.PlayEffect("Blood/Blood", this.transform.position,transform,character.FacingDirection);
+            Singleton<ParticleManager>.Instance.PlayEffect("Blood/Blood", this.transform.position,transform,character.FacingDirection);
             if (character.isSlowTime)
             {
                 AudioManager.Instance.PlayTone("DamagedSlow");

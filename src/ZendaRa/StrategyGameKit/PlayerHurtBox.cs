@@ -19,7 +19,7 @@ namespace ZendaRa.StrategyGameKit
             info.shootPart = this.transform;
             character.Damage(info, info.AttackCharacter.Attacks.AttackData.AttackPower);
             character.GetComponent<PlayerDeathMovement>().damageInfo = info;
-            GameObject g = Singleton<ParticleManager>.Instance.PlayEffect("Blood/Blood", this.transform.position, transform, character.FacingDirection);
+            Singleton<ParticleManager>.Instance.PlayEffect("Blood/Blood", this.transform.position, transform, character.FacingDirection);
             if (character.isSlowTime)
             {
                 AudioManager.Instance.PlayTone("DamagedSlow");
