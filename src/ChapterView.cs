@@ -129,9 +129,9 @@ public class ChapterView : MyView
 
     private void Quit()
     {
-        var tempW = ContextManager.Instance.PeekOrNull().GetType();
-        var temp = ChapterViewContext.publicTypeInstance.GetType();
-        if (tempW == temp)
+        var currentType = ContextManager.Instance.PeekOrNull().GetType();
+        var chapterType = ChapterViewContext.publicTypeInstance.GetType();
+        if (currentType == chapterType)
         {
             ContextManager.Instance.Pop();
         }

@@ -104,12 +104,12 @@ namespace ZendaRa.StrategyGameKit{
 				// loop the move clip. Without ChangeGunMovement, the main and shooting skeletons
 				// keep what they were playing.
 				skeletonAnimation.loop = false;
-                ChangeGunMovement firstBulletGun = GetComponent<ChangeGunMovement>();
-                if (firstBulletGun != null)
+                ChangeGunMovement changeGun = GetComponent<ChangeGunMovement>();
+                if (changeGun != null)
                 {
-                    skeletonAnimation.AnimationName = "attackgun" + firstBulletGun.WeaponIndex;
+                    skeletonAnimation.AnimationName = "attackgun" + changeGun.WeaponIndex;
                     skeletonAnimation3.loop = true;
-                    skeletonAnimation3.AnimationName = "attackgun" + firstBulletGun.WeaponIndex;
+                    skeletonAnimation3.AnimationName = "attackgun" + changeGun.WeaponIndex;
                 }
 				skeletonAnimation2.loop = true;
 				skeletonAnimation2.AnimationName = animationName;
@@ -122,11 +122,11 @@ namespace ZendaRa.StrategyGameKit{
 			case "rolling1":
 				// Bones switch to Follow so the roll clip drives gun, head and body; EndRoll sets
 				// Override again. A non-null Attacks that is not a GunAttacks throws here.
-				GunAttacks tmp = (GunAttacks)character.Attacks;
-				if(tmp != null)
+				GunAttacks gunAttacks = (GunAttacks)character.Attacks;
+				if(gunAttacks != null)
 				{
-					tmp.gunRootTransform1.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
-					tmp.gunRootTransform2.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
+					gunAttacks.gunRootTransform1.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
+					gunAttacks.gunRootTransform2.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
 					character.Head.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
 					character.Body.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
 				}
@@ -190,9 +190,9 @@ namespace ZendaRa.StrategyGameKit{
 			case "ass_jump_left_1":
 				// Takedowns need character.Attacks to be a GunAttacks. Bones follow the clip until
 				// AssassinateFinish sets them back to Override.
-				tmp = (GunAttacks)character.Attacks;
-				tmp.gunRootTransform1.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
-				tmp.gunRootTransform2.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
+				gunAttacks = (GunAttacks)character.Attacks;
+				gunAttacks.gunRootTransform1.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
+				gunAttacks.gunRootTransform2.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
 				character.Head.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
 				character.Body.GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Follow;
 				skeletonAnimation.loop = false;

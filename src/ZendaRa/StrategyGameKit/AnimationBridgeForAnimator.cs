@@ -63,8 +63,8 @@ namespace ZendaRa.StrategyGameKit
 					case "ass_jump_left_0":
 					case "ass_jump_left_1":
                     // Takedowns reset the body rotation before the clip, for AI gun attacks only.
-                    AIGunAttacks tmp = character.Attacks as AIGunAttacks;
-                    if (tmp != null)
+                    AIGunAttacks aiGunAttacks = character.Attacks as AIGunAttacks;
+                    if (aiGunAttacks != null)
 						{
 							Debugx.Log("two hand are overrided");
 							character.Body.rotation = Quaternion.identity;

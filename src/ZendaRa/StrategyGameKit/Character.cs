@@ -1024,10 +1024,10 @@ namespace ZendaRa.StrategyGameKit
         {
 
             //make sure we don't apply gravity if the mob is jumping and hasn't crested yet
-            AirMovementJump a = GetComponent<AirMovementJump>();
+            AirMovementJump airMovementJump = GetComponent<AirMovementJump>();
             // Gravity is skipped entirely, with no vertical translation, while a jump's hold phase
             // is unfinished.
-            if (this.CurrentMovement is AirMovementJump && a != null && !a.isJumpStayFinish)
+            if (this.CurrentMovement is AirMovementJump && airMovementJump != null && !airMovementJump.isJumpStayFinish)
             {
                return;
             }
@@ -1162,7 +1162,7 @@ namespace ZendaRa.StrategyGameKit
         /// </summary>
         public virtual void UseItem(ItemData itemData)
         {
-            ChangeGunMovement p = GetComponent<ChangeGunMovement>();
+            ChangeGunMovement changeGun = GetComponent<ChangeGunMovement>();
             //if Item Type is Gun
             switch (itemData.ItemObjectType)
             {
@@ -1170,9 +1170,9 @@ namespace ZendaRa.StrategyGameKit
                     //1.if the character already has the picked up gun, then we add bullets
                     if(CustomData.Instance.dataUnion.currWeapon.Contains(string.Empty + (1000 + itemData.GunIndex)))
                     {
-                        if (p != null)
+                        if (changeGun != null)
                         {
-                            p.AddBullet(itemData.GunIndex,itemData.BulletNum);
+                            changeGun.AddBullet(itemData.GunIndex,itemData.BulletNum);
                             //if gun's bullet is 0,and pick up the gun ,than auto change gun
                             if (((GunAttacks)Attacks).CurrBulletNum == 0)
                             {
@@ -1207,9 +1207,9 @@ namespace ZendaRa.StrategyGameKit
                 //if Item Type is BulletNum, than add the bullets to the same gun    
                 case ItemType.BulletNum:
                     
-                    if (p != null)
+                    if (changeGun != null)
                     {
-                        p.AddBullet(itemData.GunIndex,itemData.BulletNum);
+                        changeGun.AddBullet(itemData.GunIndex,itemData.BulletNum);
                         
                             //if gun's bullet is 0,and pick up the gun ,than auto change gun
                             if (((GunAttacks)Attacks).CurrBulletNum == 0)

@@ -207,10 +207,10 @@ namespace ZendaRa.StrategyGameKit
             Buff tempBuff = null;
 
             string buffId = damageBoxData.buffId;
-            var dicDamageBox = StrategyGameData.Instance.attackDataConfig.buffDataDictionary;
-            if (dicDamageBox.ContainsKey(buffId))
+            var buffDataDictionary = StrategyGameData.Instance.attackDataConfig.buffDataDictionary;
+            if (buffDataDictionary.ContainsKey(buffId))
             {
-                BuffData bd = dicDamageBox[buffId];
+                BuffData bd = buffDataDictionary[buffId];
                  //判断一下bd的类型，不同类型的添加方式不同
                 BuffType type = bd.buffType;
 

@@ -75,13 +75,13 @@ namespace ZendaRa.StrategyGameKit
 		}
 		public virtual void Fire(AttackData attackData)
 		{
-			float a = character.Attacks.AttackData.BulletPower;
+			float bulletPower = character.Attacks.AttackData.BulletPower;
 
 			Vector3 dir = gunPointTransform.right;
 			dir = character.rootPos.localScale.x > 0 ? dir : -dir;
             GameObject g = Singleton<ParticleManager>.Instance.PlayEffect("fight/SparkyMuzzleFire", gunPointTransform.position, gunPointTransform,character.FacingDirection);
 			g.transform.rotation = gunPointTransform.rotation;
-			CreateBullet(dir.normalized * a);
+			CreateBullet(dir.normalized * bulletPower);
 
             Transform t = ((GunAttacks)(character.Attacks)).gunRootTransform1;
 			t.rotation = t.rotation * Quaternion.Euler(0f, 0f, gunRecoil * character.rootPos.localScale.x);

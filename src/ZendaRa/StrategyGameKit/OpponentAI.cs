@@ -44,18 +44,18 @@ namespace ZendaRa.StrategyGameKit
             // AttackId is a numeric string offset by 10000, e.g. "10003" gives gunIndex 3, the MP5
             // attack. int.Parse throws on non-numeric text.
             gunIndex = int.Parse(character.MonsterInfo.AttackId) - 10000;//武器编号
-            Dictionary<int, Type> list = new Dictionary<int, Type>();
-            list.Add(0,null);
-            list.Add(1,typeof(AIPistolGunAttacks));
-            list.Add(2,typeof(AISunchaGunAttacks));
-            list.Add(3,typeof(AIMp5GunAttacks));
-            list.Add(4,typeof(AITwoMp5GunAttacks));
-            list.Add(5,typeof(AIShotGunAttacks));
-            list.Add(6,typeof(AISubMachineGunAttacks));
+            Dictionary<int, Type> gunTypes = new Dictionary<int, Type>();
+            gunTypes.Add(0,null);
+            gunTypes.Add(1,typeof(AIPistolGunAttacks));
+            gunTypes.Add(2,typeof(AISunchaGunAttacks));
+            gunTypes.Add(3,typeof(AIMp5GunAttacks));
+            gunTypes.Add(4,typeof(AITwoMp5GunAttacks));
+            gunTypes.Add(5,typeof(AIShotGunAttacks));
+            gunTypes.Add(6,typeof(AISubMachineGunAttacks));
             // Only indices 1 to 6 add a weapon; 0 maps to null and any other index adds nothing.
-            if(gunIndex < list.Count && list.ContainsKey(gunIndex) && list[gunIndex] != null)
+            if(gunIndex < gunTypes.Count && gunTypes.ContainsKey(gunIndex) && gunTypes[gunIndex] != null)
             {
-                gameObject.AddComponent(list[gunIndex]);
+                gameObject.AddComponent(gunTypes[gunIndex]);
                 // Looked up by the base type so one branch configures whichever attack class was
                 // just added.
                 AIGunAttacks aiGunAttacks = gameObject.GetComponent<AIGunAttacks>();

@@ -29,8 +29,8 @@ namespace ZendaRa.StrategyGameKit
                 AudioManager.Instance.PlayTone("Damaged");
             }
             Character att = info.AttackCharacter;
-            AIBossGunAttacks g3 = att.GetComponent<AIBossGunAttacks>();
-            if(g3 != null&& g3.playerDistance < g3.maxPlayerDistance)
+            AIBossGunAttacks bossGunAttacks = att.GetComponent<AIBossGunAttacks>();
+            if(bossGunAttacks != null&& bossGunAttacks.playerDistance < bossGunAttacks.maxPlayerDistance)
             {
                 StartCoroutine(MovePush(Mathf.Sign(transform.position.x - att.transform.position.x)));
             }

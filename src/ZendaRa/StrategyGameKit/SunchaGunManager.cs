@@ -61,7 +61,7 @@ namespace ZendaRa.StrategyGameKit
 
         public override void GenerateShellCase()
         {
-            string[] array = new string[]
+            string[] shellCaseNameList = new string[]
             {
                 "ShellCasePistol",
                 "ShellCaseShot",
@@ -70,32 +70,32 @@ namespace ZendaRa.StrategyGameKit
             };
 
             // Ids with no match below keep this first entry.
-            string shellCaseBulletName = array[0];
+            string shellCaseBulletName = shellCaseNameList[0];
 
             string attId = character.Attacks.AttackData.Id;
             if (attId == "1001" || attId == "10001")
             {
-                shellCaseBulletName = array[0];
+                shellCaseBulletName = shellCaseNameList[0];
             }
             if (attId == "1002" || attId == "10002")
             {
-                shellCaseBulletName = array[0];
+                shellCaseBulletName = shellCaseNameList[0];
             }
             if (attId == "1003" || attId == "10003")
             {
-                shellCaseBulletName = array[0];
+                shellCaseBulletName = shellCaseNameList[0];
             }
             if (attId == "1004" || attId == "10004")
             {
-                shellCaseBulletName = array[0];
+                shellCaseBulletName = shellCaseNameList[0];
             }
             if (attId == "1005" || attId == "10005")
             {
-                shellCaseBulletName = array[1];
+                shellCaseBulletName = shellCaseNameList[1];
             }
             if (attId == "1006" || attId == "10006")
             {
-                shellCaseBulletName = array[2];
+                shellCaseBulletName = shellCaseNameList[2];
             }
 
 
@@ -116,21 +116,21 @@ namespace ZendaRa.StrategyGameKit
 
         public override void CreateBullet(Vector3 shootVector)
         {
-            GameObject bullet = ResourceManager.Instance.GetObjectFromPool("Prefab/Bullet/" + character.Attacks.AttackData.BulletName, true, 20, typeof(Bullet), false);
+            GameObject projectileObject = ResourceManager.Instance.GetObjectFromPool("Prefab/Bullet/" + character.Attacks.AttackData.BulletName, true, 20, typeof(Bullet), false);
             Transform gunTransform = isLeftGun ? gunPointTransform2 : gunPointTransform;
-            bullet.transform.position = gunTransform.position;
+            projectileObject.transform.position = gunTransform.position;
             // When rootPos local x is zero or negative, the inverse rotation is used.
-            bullet.transform.rotation = character.rootPos.localPosition.x > 0.0 ? gunTransform.rotation : Quaternion.Inverse(gunTransform.rotation);
-            Bullet component = bullet.GetComponent<Bullet>();
+            projectileObject.transform.rotation = character.rootPos.localPosition.x > 0.0 ? gunTransform.rotation : Quaternion.Inverse(gunTransform.rotation);
+            Bullet bullet = projectileObject.GetComponent<Bullet>();
             // Init runs before character and velocity are set, so anything it resets cannot wipe
             // them.
-            component.Init();
-            component.character = character;
+            bullet.Init();
+            bullet.character = character;
             // This is forced to Dynamic on every spawn, whatever state the pooled object was left
             // in.
-            component.Rigidbody2D.bodyType = RigidbodyType2D.Dynamic;
+            bullet.Rigidbody2D.bodyType = RigidbodyType2D.Dynamic;
             // For example, a BulletPower of 2 along a unit direction gives a speed of 20.
-            component.Rigidbody2D.velocity = shootVector * 10f;
+            bullet.Rigidbody2D.velocity = shootVector * 10f;
         }
     }
 }
