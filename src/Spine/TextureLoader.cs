@@ -1,9 +1,3 @@
-using Debug = UnityEngine.Debug;
-using Spine;
-using UnityEngine;
-using UnityEngine.Networking;
-using UnityEngine.Rendering;
-
 namespace Spine {
 	/// <summary>
 	/// Unload takes an untyped object; an implementation casts it back to the texture type its own

@@ -1,9 +1,3 @@
-using Debug = UnityEngine.Debug;
-using Spine;
-using UnityEngine;
-using UnityEngine.Networking;
-using UnityEngine.Rendering;
-
 namespace Spine {
 	/// <summary>
 	/// MirroredRepeat is 0, so a zero-initialized wrap field reads as MirroredRepeat, not

@@ -1,9 +1,3 @@
-using Debug = UnityEngine.Debug;
-using Spine;
-using UnityEngine;
-using UnityEngine.Networking;
-using UnityEngine.Rendering;
-
 namespace Spine {
 	public interface Timeline {
 		/// <summary>

@@ -1,9 +1,3 @@
-using Debug = UnityEngine.Debug;
-using Spine;
-using UnityEngine;
-using UnityEngine.Networking;
-using UnityEngine.Rendering;
-
 namespace Spine {
 	/// <summary>
 	/// Members take implicit values 0 to 14 in declaration order; append new kinds at the end so

@@ -1,9 +1,4 @@
 using System;
-using Debug = UnityEngine.Debug;
-using Spine;
-using UnityEngine;
-using UnityEngine.Networking;
-using UnityEngine.Rendering;
 
 namespace Spine {
 	/// <summary>

@@ -1,8 +1,3 @@
-using System;
-using Debug = UnityEngine.Debug;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace ZendaRa {
 	/// <summary>
 	/// Exception is 0, so a default value reads as Exception rather than Disconnect.

@@ -1,7 +1,3 @@
-using Debug = UnityEngine.Debug;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace ZendaRa {
 	/// <summary>
 	/// Values are explicit, so reordering members keeps their numbers; a zero-initialized status

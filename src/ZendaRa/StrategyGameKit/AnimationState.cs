@@ -1,8 +1,3 @@
-using Debug = UnityEngine.Debug;
-using Spine;
-using UnityEngine;
-using ZendaRa.StrategyGameKit;
-
 namespace ZendaRa.StrategyGameKit {
 	/// <summary>
 	/// Every member has an explicit value, so reordering names does not change numbers. The 2000

@@ -1,7 +1,3 @@
-using Debug = UnityEngine.Debug;
-using UnityEngine;
-using ZendaRa.StrategyGameKit;
-
 namespace ZendaRa.StrategyGameKit {
 	/// <summary>
 	/// NONE is 0, the default, and names no stat.

@@ -1,8 +1,3 @@
-using Debug = UnityEngine.Debug;
-using Spine;
-using UnityEngine;
-using ZendaRa.StrategyGameKit;
-
 namespace ZendaRa.StrategyGameKit {
 	/// <summary>
 	/// DoubleHand is 0 here, while GunHandStyle uses 0 for SimpleOneGun; the two enums are numbered
