@@ -1,5 +1,5 @@
-// Job 10 pieces that live in the fight prefabs and scenes (touch buttons, window, attack ranges) and
-// job 11's public calls of the kit (UseItem, AddBlood, Damage, DamageBox) on the real Player0 in a fight.
+// Pieces that live in the fight prefabs and scenes (touch buttons, window, attack ranges) and the
+// kit's public calls (UseItem, AddBlood, Damage, DamageBox) on the real Player0 in a fight.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -181,10 +181,6 @@ public class FightRuleTests : FightTest
         Assert.Empty(Engine.Errors);
     }
 
-    /// <summary>
-    /// The prefabs' own hurt boxes need a bullet's AttackCharacter, which a damage box does not give
-    /// (a fault, reported), so the boxes here hit enemies whose hurt box is the kit's CharacterHurtBox.
-    /// </summary>
     [Fact]
     public void DamageBoxHitsEachTargetOfItsTypeOnceThenGoesBackToThePool()
     {

@@ -1,4 +1,4 @@
-// Jobs 6 and 7 (chapter fight, endless arena), each played from StartScene through the UI, and the
+// The chapter fight and the endless arena, each played from StartScene through the UI, and the
 // fight's controls and their rules on the real scenes, prefabs and tables.
 using System;
 using System.IO;
@@ -27,7 +27,7 @@ public abstract class FightTest : GameTest
         {
             GameData.Instance.profileList[0].MainMissionProgress = "10" + (n - 1);
         }
-        Click("Canvas/HomeSceneMainView/ModeOne");
+        Click(Home + "ModeOne");
         Click("Canvas/ChapterView/Chapter" + n + "/Confirm");
         Wait(1);
     }
@@ -85,7 +85,7 @@ public abstract class FightTest : GameTest
 public class FightTests : FightTest
 {
     [Fact]
-    public void Job6_ChapterFightWavesHitsAndWinUnlocksTheNextChapter()
+    public void ChapterFightWavesHitsAndWinUnlocksTheNextChapter()
     {
         ToChapter(1);
         Assert.Equal("fight_1", SceneManager.GetActiveScene().name);
@@ -158,14 +158,14 @@ public class FightTests : FightTest
     void ToArena(params int[] buyers)
     {
         StartToHome();
-        Click("Canvas/HomeSceneMainView/ModeTwo");
+        Click(Home + "ModeTwo");
         Array.ForEach(buyers, b => Click("Canvas/ShopView/Buyer" + b + "/Confirm"));
         Click("Canvas/ShopView/Start");
         Wait(1);
     }
 
     [Fact]
-    public void Job7_ArenaFillsBoughtGunsSpawnsStrongerMonstersAndKeepsTheBest()
+    public void ArenaFillsBoughtGunsSpawnsStrongerMonstersAndKeepsTheBest()
     {
         int submitted = PluginManager.Instance.SubmittedScores.Count;
         ToArena(0, 2);
@@ -217,7 +217,7 @@ public class FightTests : FightTest
         int submitted = PluginManager.Instance.SubmittedScores.Count;
         StartToHome();
         GameData.Instance.profileList[0].EndlessMaxKillNum = 5;
-        Click("Canvas/HomeSceneMainView/ModeTwo");
+        Click(Home + "ModeTwo");
         Click("Canvas/ShopView/Buyer4/Confirm");
         Click("Canvas/ShopView/Start");
         Wait(2);

@@ -1,4 +1,4 @@
-// Job 10: scene pieces that no prefab or scene root holds, tried on objects the test builds, with
+// Scene pieces that no prefab or scene root holds, tried on objects the test builds, with
 // the engine calling them; each test asserts what the script's comments say it does.
 using System;
 using System.Collections.Generic;

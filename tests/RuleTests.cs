@@ -1,4 +1,4 @@
-// Tests of the rules the jobs rest on: gift cooldown, shop limits, chapter banners, the view stack,
+// Tests of the game's rules: gift cooldown, shop limits, chapter banners, the view stack,
 // pools, the profile file, TimerManager, CustomFunc.Sort, the store and the framework's load report.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
-// One test a job (JOBS.md 1-5, 8, 9), each played from StartScene as a player would.
+// The start, the home view and what it opens (quit prompt, settings, chapters, shop, the ads reward
+// dialog) and the saved profile, each played from StartScene as a player would.
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -11,7 +12,7 @@ using UnityEngine.UI;
 using Xunit;
 using ZendaRa;
 
-public class JobTests : GameTest
+public class StartAndHomeTests : GameTest
 {
     static int Clock()
     {
@@ -19,7 +20,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job1_StartLoadsTablesThenTheButtonGoesHome()
+    public void StartLoadsTablesThenTheButtonGoesHome()
     {
         // On a device whose locale writes decimals with a comma, the tables read the same.
         CultureInfo culture = CultureInfo.CurrentCulture;
@@ -46,7 +47,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job2_HomeShowsGoldGiftCountdownAndQuitPrompt()
+    public void HomeShowsGoldGiftCountdownAndQuitPrompt()
     {
         Assert.Contains("[audio] HomeSceneView", Printed(StartToHome));
         Assert.Equal("1500", TextAt(Home + "GoldDisplay/Text"));
@@ -73,7 +74,7 @@ public class JobTests : GameTest
 
     /// <summary>The quit prompt's confirm kills the process, so it is played by the start program.</summary>
     [Fact]
-    public void Job2_QuitConfirmEndsTheProgram()
+    public void QuitConfirmEndsTheProgram()
     {
         ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", new[] { Path.Combine(AppContext.BaseDirectory, "Example.dll"), "--save", Save })
         {
@@ -91,7 +92,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job3_SettingsSwitchesAreKeptAndLinksOpen()
+    public void SettingsSwitchesAreKeptAndLinksOpen()
     {
         const string Set = "Canvas/SettingView/bg1/bg2/";
         StartToHome();
@@ -129,7 +130,7 @@ public class JobTests : GameTest
         Assert.Empty(Engine.Errors);
     }
     [Fact]
-    public void Job4_ChaptersShowBannersAndLoadTheFight()
+    public void ChaptersShowBannersAndLoadTheFight()
     {
         const string View = "Canvas/ChapterView/";
         StartToHome();
@@ -152,7 +153,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job5_ShopSellsBulletsAndStartsTheArena()
+    public void ShopSellsBulletsAndStartsTheArena()
     {
         const string Shop = "Canvas/ShopView/";
         StartToHome();
@@ -180,7 +181,7 @@ public class JobTests : GameTest
 
     /// <summary>Nothing in the game opens the ads reward dialog: its context is pushed as a button would.</summary>
     [Fact]
-    public void Job8_AdsRewardDialogConfirmAndCancel()
+    public void AdsRewardDialogConfirmAndCancel()
     {
         StartToHome();
         ContextManager.Instance.Push(new AdsRewardViewContext());
@@ -200,7 +201,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job9_ProfileSurvivesARestart()
+    public void ProfileSurvivesARestart()
     {
         StartToHome();
         Click(Home + "Gift");
