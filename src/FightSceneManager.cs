@@ -218,11 +218,7 @@ public class FightSceneManager : MonoBehaviour
         this.isEndlessStart = true;
         while (true)
         {
-            int index = UnityEngine.Random.Range(0, endlessPos.Length);
-            if (endlessIndexList.Contains(index))
-            {
-                continue;
-            }
+            int index = GetRandForEndless();
             endlessIndexList.Add(index);
             CreateOpponent("100", endlessPos[index].position, 0, CharacterType.Opponent, index);
             if (endlessIndexList.Count >= endlessMaxNum)
